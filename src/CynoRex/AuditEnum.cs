@@ -1,0 +1,20 @@
+namespace DBAdapte
+{
+    public enum AuditExceptLevelEnum
+    {
+        eNone,
+        eCommon,
+        eSerious
+    }
+    public enum AuditLogLevelEnum
+    {
+        eSystem,
+        eBusiness
+    }
+
+    public enum AuditResultEnum
+    {
+        eFail,
+        eSuccess
+    }
+}

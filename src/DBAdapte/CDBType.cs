@@ -1,0 +1,32 @@
+namespace DBAdapte
+{
+    public enum DBType
+    {
+        SQL,
+        SQLODBC,
+        SQLOLEDB,
+        ORACLE,
+        ORAODBC,
+        ORAOLEDB,
+        MSORA,
+        SYBASE,
+        SQLITE,
+        DM6,
+        DMODBC6,
+        DMOLEDB6,
+        DM7,
+        DMODBC7,
+        DMOLEDB7,
+        KB,
+        KBODBC,
+        KBOLEDB,
+        MYSQL,
+        MYSQLODBC,
+        MYSQLOLEDB,
+        MYSQLGBK,
+        GBASEODBC,
+        GBASE8A,
+        GBASE8AOLEDB,
+        GBASE8AODBC
+    }
+}

@@ -1,0 +1,8 @@
+namespace Norvivia
+{
+    public enum ProcDutyType
+    {
+        eOnDuty,
+        eToDoDuty
+    }
+}

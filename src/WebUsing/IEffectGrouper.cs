@@ -1,0 +1,10 @@
+namespace WebUsing
+{
+    public enum ObjectType
+    {
+        eGeneral,
+        eTime,
+        eList,
+        eHTML
+    }
+}
