@@ -2,7 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using CynoRex;
 using DBAdapte;
+using DBSearch;
+using Mono.Data.Sqlite;
+using Norvivia;
+using NorviviaBaseConfig;
 using Xunit;
 
 namespace Norvivia.Tests
@@ -10,18 +15,194 @@ namespace Norvivia.Tests
     public class AdapterTests
     {
         [Fact]
-        public void SqliteRunsTheGeneratedStatements()
+        public void SqliteRunsGeneratedStatements()
         {
             DBAdapter db = DBAdapter.CreateDBAdapter(DBType.SQLITE, "Data Source=:memory:");
             db.ExecuteCommand("CREATE TABLE t(id INTEGER PRIMARY KEY, name TEXT, tm DATETIME, note TEXT)");
-            Assert.Equal(1, db.ExecuteCommand(db.GetSQL(DBAdapter.GetInsertCommandSQL("t", new[] { "name", "tm", "note" }), "O'Neil", new DateTime(2024, 5, 6, 7, 8, 9), null)));
-            Assert.Equal(1, db.GetNewID("t"));
+            string insert = DBAdapter.GetInsertCommandSQL("t", new[] { "name", "tm", "note" });
+            Assert.Equal(1, db.ExecuteCommand(db.GetSQL(insert, "O'Neil", new DateTime(2024, 5, 6, 7, 8, 9), null)));
+            db.ExecuteCommand(db.GetSQL(insert, "b", DateTime.MinValue, "x"));
+            Assert.Equal(2, db.GetNewID("t"));
+            db.ExecuteCommand(db.GetSQL(DBAdapter.GetUpdateCommandSQL("t", new[] { "id" }, new[] { "note" }), 2, "y"));
+
             using (IDataReader reader = db.ExecuteReader("SELECT name, tm, note FROM t WHERE name={0}", "O'Neil"))
             {
                 Assert.True(reader.Read());
                 Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), reader.GetDateTime(1));
                 Assert.True(reader.IsDBNull(2));
             }
+            DataTable table = db.ExecuteDataSet("SELECT note FROM t ORDER BY id").Tables[0];
+            Assert.Equal(DBNull.Value, table.Rows[0][0]);
+            Assert.Equal("y", table.Rows[1][0]);
+            Assert.True(db.IsHasData("SELECT 1 FROM t WHERE id=2"));
+            Assert.False(db.IsHasData("SELECT 1 FROM t WHERE id=3"));
+            Assert.Throws<SqliteException>(() => db.ExecuteCommand("INSERT INTO missing VALUES (1)"));
+        }
+
+        [Fact]
+        public void HugeCommandsRunInBatchesInOneTransaction()
+        {
+            DBAdapter db = DBAdapter.CreateDBAdapter(DBType.SQLITE, "Data Source=:memory:");
+            db.ExecuteCommand("CREATE TABLE t(id INTEGER PRIMARY KEY)");
+            List<string> lstSQL = new List<string>();
+            for (int i = 1; i <= 7; i++)
+                lstSQL.Add(db.GetSQL("INSERT INTO t VALUES ({0});", i));
+            db.ExecuteHugeCommands(lstSQL, 3);
+            Assert.Equal(7L, db.ExecuteDataSet("SELECT COUNT(*) FROM t").Tables[0].Rows[0][0]);
+
+            lstSQL = new List<string> { "INSERT INTO t VALUES (8)", "INSERT INTO t VALUES (9)", "INSERT INTO t VALUES (1)" };
+            Assert.Throws<SqliteException>(() => db.ExecuteHugeCommands(lstSQL, 2));
+            Assert.False(db.IsHasData("SELECT 1 FROM t WHERE id=8"));
+        }
+
+        [Fact]
+        public void OdbcAdapterRunsThroughUnixOdbc()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+            try
+            {
+                DBAdapter db = DBAdapter.CreateDBAdapter(DBType.ORAODBC, "Driver=SQLite3;Database=" + file);
+                db.ExecuteCommand("CREATE TABLE t(id INTEGER, name TEXT)");
+                Assert.Equal(1, db.ExecuteCommand(db.GetSQL("INSERT INTO t VALUES ({0},{1})", 1, "a'b")));
+                Assert.Equal("a'b", db.ExecuteDataSet("SELECT name FROM t WHERE id=1").Tables[0].Rows[0][0]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void SqlServerDialect()
+        {
+            DBAdapter db = DBAdapter.CreateDBAdapter(DBType.SQL, "Server=db;Database=x");
+            Assert.Equal("SQLSERVER", db.GetProvider());
+            Assert.Equal("Server=db;Database=x", db.GetConnectionString());
+            string[] keys = { "k" }, fields = { "a", "b" };
+            Assert.Equal("IF EXISTS (SELECT 1 FROM t WHERE k={0}) UPDATE t SET a={1},b={2} WHERE k={0} ELSE INSERT INTO t(k,a,b) VALUES ({0},{1},{2})",
+                db.GetUpdateCommand("t", keys, fields));
+            Assert.Equal("IF NOT EXISTS (SELECT 1 FROM t WHERE k={0}) INSERT INTO t(k) VALUES ({0})", db.GetUpdateCommand("t", keys, new string[0]));
+            Assert.Equal("IF EXISTS (SELECT 1 FROM t WHERE k={0}) UPDATE t SET b={2} WHERE k={0} ELSE INSERT INTO t(k,a,b) VALUES ({0},{1},{2})",
+                db.GetUpdateCommand("t", keys, new[] { "a" }, new[] { "b" }));
+            Assert.Equal("IF EXISTS (SELECT 1 FROM t WHERE c) UPDATE t SET s WHERE c ELSE i", db.GetUpdateCommand0("t", "c", "s", "i"));
+            Assert.Equal("DELETE n FROM m n JOIN r n0 ON n.a=n0.a AND n.b=n0.b WHERE n0.x=1 AND n0.y=2", db.GetDelRelateDataStr("m", "r", "a,b", "x=1,y=2"));
+            Assert.Equal("DATEPART(dw,d)", db.GetDatePartCommand("d", "dd"));
+            Assert.Equal("", db.GetDatePartCommand("d", "yy"));
+            Assert.Equal("a%b", db.GetModCommand("a", "b"));
+            Assert.Equal("SELECT f", db.GetSingleSQL("f", ""));
+            Assert.Equal("SELECT f AS x", db.GetSingleSQL("f", "x"));
+            Assert.Equal("SELECT name from syscolumns WHERE id=object_id(N'[u].[t]') ORDER BY name", db.GetAllColumnNameSQL("[u].[t]"));
+            Assert.Equal("SELECT name from syscolumns WHERE id=object_id(N'[dbo].[t''s]') ORDER BY name", db.GetAllColumnNameSQL("t's"));
+        }
+
+        [Fact]
+        public void OracleDialect()
+        {
+            DBAdapter db = DBAdapter.CreateDBAdapter(DBType.ORACLE, "Data Source=ora");
+            Assert.Equal("ORACLE", db.GetProvider());
+            Assert.Equal("ORACLE", DBAdapter.CreateDBAdapter(DBType.ORAOLEDB, "x").GetProvider());
+            string[] keys = { "k" }, fields = { "a" };
+            Assert.Equal("DECLARE n number;\r\nBEGIN\r\n\tSELECT COUNT(1) INTO n FROM t WHERE k={0};\r\nIF n > 0 THEN\r\nUPDATE t SET a={1} WHERE k={0};\r\nELSE\r\nINSERT INTO t(k,a) VALUES ({0},{1});\r\nEND IF;\r\nEND;",
+                db.GetUpdateCommand("t", keys, fields));
+            Assert.Contains("IF n = 0 THEN\r\nINSERT INTO t(k) VALUES ({0});", db.GetUpdateCommand("t", keys, new string[0]));
+            Assert.Contains("UPDATE t SET b={2} WHERE k={0};\r\nELSE\r\nINSERT INTO t(k,a,b) VALUES ({0},{1},{2});", db.GetUpdateCommand("t", keys, fields, new[] { "b" }));
+            Assert.Contains("WHERE c;\r\nIF n > 0 THEN\r\nUPDATE t SET s WHERE c;\r\nELSE\r\ni;", db.GetUpdateCommand0("t", "c", "s", "i"));
+            Assert.Equal("DELETE FROM m a WHERE (a.a,a.b) IN (SELECT b.a,b.b FROM r b  WHERE b.x=1)", db.GetDelRelateDataStr("m", "r", "a,b", "x=1"));
+            Assert.Equal("SELECT f AS x FROM DUAL", db.GetSingleSQL("f", "x"));
+            Assert.Equal("SELECT COLUMN_NAME FROM USER_TAB_COLUMNS WHERE TABLE_NAME='T' ORDER BY COLUMN_NAME", db.GetAllColumnNameSQL("T"));
+        }
+
+        [Fact]
+        public void SybaseAndUnservedTypes()
+        {
+            DBAdapter db = DBAdapter.CreateDBAdapter(DBType.SYBASE, "x");
+            Assert.Equal("SYBASE", db.GetProvider());
+            Assert.Equal("The method or operation is not implemented.", Assert.Throws<Exception>(() => db.GetSingleSQL("f", "")).Message);
+            Assert.Throws<Exception>(() => db.GetUpdateCommand("t", new[] { "k" }, new[] { "a" }));
+            Assert.Throws<NotSupportedException>(() => DBAdapter.CreateDBAdapter(DBType.MYSQL, "x"));
+        }
+
+        class Is : Condition
+        {
+            readonly int n;
+            public Is(int n) { this.n = n; }
+            public override string GetSQLString(DBAdapter db) { return "v=" + n; }
+            public override bool IsMeet(object o) { return (int)o == n; }
+        }
+
+        [Fact]
+        public void CompsiteConditions()
+        {
+            CompsiteCondition empty = new CompsiteCondition();
+            Assert.Equal("1=1", empty.GetSQLString(null));
+            empty.SetEmpty(false);
+            Assert.Equal("1=0", empty.GetSQLString(null));
+            Assert.True(empty.IsMeet(1));
+
+            CompsiteCondition and = new CompsiteCondition();
+            and.AddSubCondition(new Is(1));
+            and.AddSubConditions(RelateEnum.Or, new Is(1), new Is(2));
+            Assert.Equal("(v=1) AND ((v=1) OR (v=2))", and.GetSQLString(null));
+            Assert.True(and.IsMeet(1));
+            Assert.False(and.IsMeet(2));
+
+            CompsiteCondition not = new CompsiteCondition(RelateEnum.Not);
+            not.AddSubCondition(new Is(1));
+            not.AddSubCondition(new Is(2));
+            Assert.Equal("NOT (v=1)", not.GetSQLString(null));
+            Assert.True(not.IsMeet(2));
+            Assert.False(not.IsMeet(1));
+        }
+
+        [Fact]
+        public void AuditLogs()
+        {
+            AuditLog log = AuditLog.New(new DateTime(2024, 1, 2), "u", "7", "login", "10.0.0.1", AuditLogLevelEnum.eBusiness,
+                "c", "d", AuditResultEnum.eFail, AuditExceptLevelEnum.eSerious);
+            Assert.Equal(new object[] { new DateTime(2024, 1, 2), "u", "7", "login", "10.0.0.1", AuditLogLevelEnum.eBusiness, "c", "d", AuditResultEnum.eFail, AuditExceptLevelEnum.eSerious },
+                new object[] { log.RecordTime, log.RecordUser, log.RecordUserNum, log.RecordType, log.IP, log.Level, log.Content, log.Data, log.Result, log.Except });
+
+            Assert.Null(AuditLog.NewSystem("t", "c"));
+            Assert.Null(AuditLog.NewBusiness("t", "c"));
+            AuditLog.SetGetLoginUserInfoFunction(() => new LoginUserInfo { User = "ann", UserNum = "42", IP = "127.0.0.1" });
+            log = AuditLog.NewSystem("t", "c");
+            Assert.Equal(new object[] { "ann", "42", "127.0.0.1", AuditLogLevelEnum.eSystem, AuditResultEnum.eSuccess }, new object[] { log.RecordUser, log.RecordUserNum, log.IP, log.Level, log.Result });
+            log = AuditLog.NewBusiness("t", "c", false);
+            Assert.Equal(new object[] { AuditLogLevelEnum.eBusiness, AuditResultEnum.eFail }, new object[] { log.Level, log.Result });
+        }
+
+        class Counting : CacheData<string>
+        {
+            public int nLoads;
+            protected override string LoadContent(string key) { nLoads++; return key + nLoads; }
+        }
+
+        [Fact]
+        public void CacheDataLoadsAKeyOnce()
+        {
+            Counting cache = new Counting();
+            Assert.Equal("Ab1", cache.Get("Ab"));
+            Assert.Equal("Ab1", cache.Get("aB"));
+            Assert.Equal("c2", cache.Get("c"));
+            Assert.Equal(2, cache.nLoads);
+        }
+
+        [Fact]
+        public void ProcInfoToString()
+        {
+            ProcInfo info = new ProcInfo { StartTime = new DateTime(2024, 1, 2, 8, 0, 0), EndTime = new DateTime(2024, 1, 2, 16, 0, 0), ProcNum = 3, Weather = "rain" };
+            info.UserList.Add(new ProcUserInfo { UserNum = 5, UserTask = 1, StartTime = new DateTime(2024, 1, 2, 9, 30, 0) });
+            Assert.Equal("本班次时间为：2024-01-02 08:00:00-2024-01-02 16:00:00\r\n班次ID为：3\r\n天气情况为：rain\r\n值班人员为：\r\n\t5,2024-01-02 09:30:00,1\r\n", info.ToString());
+        }
+
+        [Fact]
+        public void DataConstNulls()
+        {
+            Assert.True(DataConst.IsNull(DataConst.NULLValue));
+            Assert.False(DataConst.IsNull(0.0));
+            Assert.True(DataConst.IsNull(new DateTime(2100, 12, 31)));
+            Assert.True(DataConst.IsNull(new DateTime(2100, 12, 30)));
+            Assert.False(DataConst.IsNull(new DateTime(2100, 12, 29)));
         }
     }
 }
