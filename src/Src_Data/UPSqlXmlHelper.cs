@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using System.Collections;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
+using MrraJ0V3w4e;
 namespace UserPrivilege
 {
 	/// <summary>
@@ -151,7 +152,7 @@ namespace UserPrivilege
 
             foreach (ArrayList NameValue in List)
             {
-                string r = "@" + NameValue[0] as string + "[^b]";
+                string r = "@" + NameValue[0] as string + "\\b";
                 string p = NameValue[1] as string;
                 strReturn = Regex.Replace(strReturn, r, p);
             }
