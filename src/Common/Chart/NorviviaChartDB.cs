@@ -3,6 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 
 using FlowServer;
+using MrraJ0V3w4e;
 
 namespace FlowServer
 {
