@@ -92,7 +92,7 @@ namespace Linger.Device
         public string[] GetMatchDeptByUser(string strUser, int dispatchNum)
         {
             string strSql = string.Format(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("RwBlAHQARABiAFQAYQBiAGwAZQA=")),
-                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAFMAdABhAFUAcwBlAHIAUgBlAGwAYQAgAGEAIABqAG8AaQBuACAAZABiAEQAZQBwAHQAIABiACAAbwBuACAAYQAuAHMAdABhAGkAZAA9AGIALgBkAGUAcAB0AEkAZAB4ACAAdwBoAGUAcgBlACAAaQBzAFYAYQBsAGkAZAA9ADEAIABhAG4AZAAgAHUAcwBlAHIAaQBkAD0AewAwAH0A"), EscapeLiteral(strUser)));
+                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAFMAdABhAFUAcwBlAHIAUgBlAGwAYQAgAGEAIABqAG8AaQBuACAAZABiAEQAZQBwAHQAIABiACAAbwBuACAAYQAuAHMAdABhAGkAZAA9AGIALgBkAGUAcAB0AEkAZAB4ACAAdwBoAGUAcgBlACAAaQBzAFYAYQBsAGkAZAA9ADEAIABhAG4AZAAgAHUAcwBlAHIAaQBkAD0AewAwAH0A"), strUser));
             if (dispatchNum != 0)
                 strSql += NativeLoader.DecodeBase64Unicode("YQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA");
             DataSet ds = db.ExecuteDataSet(strSql);
@@ -111,7 +111,7 @@ namespace Linger.Device
         public string GetMatchDeptList(string strDeptList, int dispatchNum)
         {
             string strSql = string.Format(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("RwBlAHQARABiAFQAYQBiAGwAZQA=")),
-                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAEQAZQBwAHQAIAB3AGgAZQByAGUAIABkAGUAcAB0AGkAZAB4ACAASQBOACAAKAB7ADAAfQApACAAYQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA"), ToIdList(strDeptList)));
+                string.Format(NativeLoader.DecodeBase64Unicode("ZABiAEQAZQBwAHQAIAB3AGgAZQByAGUAIABkAGUAcAB0AGkAZAB4ACAASQBOACAAKAB7ADAAfQApACAAYQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA"), ToIdList(strDeptList)));
             DataSet ds = db.ExecuteDataSet(strSql);
             string result = "";
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -195,7 +195,7 @@ namespace Linger.Device
         public bool AddRunDeptToStation(int stationidx, string deptArea)
         {
             string strSql = db.GetSQL(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("QQBkAGQAUgB1AG4ARABlAHAAdABUAG8AUwB0AGEAdABpAG8AbgA=")),
-            stationidx.ToString(), EscapeLiteral(deptArea.ToString()));
+            stationidx.ToString(), deptArea.ToString());
             db.ExecuteCommand(strSql);
             return true;
         }
