@@ -22,13 +22,26 @@ namespace Linger.Device
         /// </summary>
         public List<Dept> SelectDept(Dept tarDept)
         {
-            string strSql = "";
+            string strSql = string.Format(xmlhelper.GetSqlString("GetDbTable"), "dbDept where 1=1");
+            if (tarDept.DeptIdx != 0)
+                strSql += " and deptIdx=" + tarDept.DeptIdx.ToString();
+            if (tarDept.DeptName != "")
+                strSql += db.GetSQL(" and deptName={0}", tarDept.DeptName);
+            if (tarDept.DeptType.DeptTypeIdx != 0)
+                strSql += " and deptType=" + tarDept.DeptType.DeptTypeIdx.ToString();
+            if (tarDept.Parent != null)
+                strSql += " and pDeptIdx=" + tarDept.Parent.DeptIdx.ToString();
             DataSet ds = db.ExecuteDataSet(strSql);
             List<Dept> lstDept = new List<Dept>();
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 Dept device = new Dept();
+                device.DeptIdx = int.Parse(dr["DeptIdx"].ToString());
+                device.DeptName = dr["DeptName"].ToString();
+                device.DeptDesc = dr["DeptDesc"].ToString();
+                device.ShortName = dr["DeptShortName"].ToString();
+                device.DeptType.DeptTypeIdx = int.Parse(dr["depttype"].ToString());
                 lstDept.Add(device);
             }
             return lstDept;
