@@ -22,13 +22,26 @@ namespace Linger.Device
         /// </summary>
         public List<Dept> SelectDept(Dept tarDept)
         {
-            string strSql = "";
+            string strSql = string.Format(xmlhelper.GetSqlString("GetDbTable"), "dbDept where 1=1");
+            if (tarDept.DeptIdx != 0)
+                strSql += " and deptIdx=" + tarDept.DeptIdx.ToString();
+            if (tarDept.DeptName != "")
+                strSql += db.GetSQL(" and deptName={0}", tarDept.DeptName);
+            if (tarDept.DeptType.DeptTypeIdx != 0)
+                strSql += " and deptType=" + tarDept.DeptType.DeptTypeIdx.ToString();
+            if (tarDept.Parent != null)
+                strSql += " and pDeptIdx=" + tarDept.Parent.DeptIdx.ToString();
             DataSet ds = db.ExecuteDataSet(strSql);
             List<Dept> lstDept = new List<Dept>();
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 Dept device = new Dept();
+                device.DeptIdx = int.Parse(dr["DeptIdx"].ToString());
+                device.DeptName = dr["DeptName"].ToString();
+                device.DeptDesc = dr["DeptDesc"].ToString();
+                device.ShortName = dr["DeptShortName"].ToString();
+                device.DeptType.DeptTypeIdx = int.Parse(dr["depttype"].ToString());
                 lstDept.Add(device);
             }
             return lstDept;
@@ -92,7 +105,7 @@ namespace Linger.Device
         public string[] GetMatchDeptByUser(string strUser, int dispatchNum)
         {
             string strSql = string.Format(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("RwBlAHQARABiAFQAYQBiAGwAZQA=")),
-                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAFMAdABhAFUAcwBlAHIAUgBlAGwAYQAgAGEAIABqAG8AaQBuACAAZABiAEQAZQBwAHQAIABiACAAbwBuACAAYQAuAHMAdABhAGkAZAA9AGIALgBkAGUAcAB0AEkAZAB4ACAAdwBoAGUAcgBlACAAaQBzAFYAYQBsAGkAZAA9ADEAIABhAG4AZAAgAHUAcwBlAHIAaQBkAD0AewAwAH0A"), EscapeLiteral(strUser)));
+                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAFMAdABhAFUAcwBlAHIAUgBlAGwAYQAgAGEAIABqAG8AaQBuACAAZABiAEQAZQBwAHQAIABiACAAbwBuACAAYQAuAHMAdABhAGkAZAA9AGIALgBkAGUAcAB0AEkAZAB4ACAAdwBoAGUAcgBlACAAaQBzAFYAYQBsAGkAZAA9ADEAIABhAG4AZAAgAHUAcwBlAHIAaQBkAD0AewAwAH0A"), strUser));
             if (dispatchNum != 0)
                 strSql += NativeLoader.DecodeBase64Unicode("YQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA");
             DataSet ds = db.ExecuteDataSet(strSql);
@@ -111,7 +124,7 @@ namespace Linger.Device
         public string GetMatchDeptList(string strDeptList, int dispatchNum)
         {
             string strSql = string.Format(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("RwBlAHQARABiAFQAYQBiAGwAZQA=")),
-                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAEQAZQBwAHQAIAB3AGgAZQByAGUAIABkAGUAcAB0AGkAZAB4ACAASQBOACAAKAB7ADAAfQApACAAYQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA"), ToIdList(strDeptList)));
+                string.Format(NativeLoader.DecodeBase64Unicode("ZABiAEQAZQBwAHQAIAB3AGgAZQByAGUAIABkAGUAcAB0AGkAZAB4ACAASQBOACAAKAB7ADAAfQApACAAYQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA"), ToIdList(strDeptList)));
             DataSet ds = db.ExecuteDataSet(strSql);
             string result = "";
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -195,7 +208,7 @@ namespace Linger.Device
         public bool AddRunDeptToStation(int stationidx, string deptArea)
         {
             string strSql = db.GetSQL(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("QQBkAGQAUgB1AG4ARABlAHAAdABUAG8AUwB0AGEAdABpAG8AbgA=")),
-            stationidx.ToString(), EscapeLiteral(deptArea.ToString()));
+            stationidx.ToString(), deptArea.ToString());
             db.ExecuteCommand(strSql);
             return true;
         }
