@@ -3,4 +3,8 @@
 /// </summary>
 public class FRObject
 {
+    /// <summary>
+    /// The object's id, by which the document gives it back (the id attribute of its element).
+    /// </summary>
+    public string ID { get; set; } = "";
 }

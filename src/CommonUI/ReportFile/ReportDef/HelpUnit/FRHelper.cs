@@ -1,6 +1,7 @@
 namespace FreeReportEx
 {
     using DBAdapte;
+    using FreeReport;
     using MrraJ0V3w4e;
     using System;
     using System.Collections;

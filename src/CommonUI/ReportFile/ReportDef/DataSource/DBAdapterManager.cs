@@ -1,0 +1,12 @@
+namespace FreeReportEx
+{
+    using DBAdapte;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// The database adapters a report uses, by the names its sources give in their db attribute.
+    /// </summary>
+    public class DBAdapterManager : Dictionary<string, DBAdapter>
+    {
+    }
+}
