@@ -7,6 +7,7 @@ using System.Web.UI;
 using DBAdapte;
 using FreeReport;
 using FreeReportEx;
+using DBSortEnum = FreeReportEx.DBSortEnum;
 using Xunit;
 
 namespace Norvivia.Tests
