@@ -1,4 +1,5 @@
 using System;
+using MrraJ0V3w4e;
 using System.Web;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System;
+using MrraJ0V3w4e;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.Util;
@@ -132,6 +133,7 @@ namespace GudUsing.Fill{
         private ICellStyle setColorFontStyle(ICellStyle oldStyle, string idx) {
             short shColor;
             if (short.TryParse(idx, out shColor)) {
+                if (oldStyle != null) { ICellStyle copy = this.wb.CreateCellStyle(); copy.CloneStyleFrom(oldStyle); oldStyle = copy; }
                 if (oldStyle == null) oldStyle = this.wb.CreateCellStyle();
                 IFont font = this.wb.CreateFont();
                 font.Color = (short)(p_idx_next + shColor);
@@ -143,6 +145,7 @@ namespace GudUsing.Fill{
         private ICellStyle setColorFillStyle(ICellStyle oldStyle, string idx) {
             short shColor;
             if (short.TryParse(idx, out shColor)) {
+                if (oldStyle != null) { ICellStyle copy = this.wb.CreateCellStyle(); copy.CloneStyleFrom(oldStyle); oldStyle = copy; }
                 if (oldStyle == null) oldStyle = this.wb.CreateCellStyle();
                 oldStyle.FillForegroundColor = (short)(p_idx_next+shColor);
                 oldStyle.FillPattern = FillPattern.SolidForeground;
