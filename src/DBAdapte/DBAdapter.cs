@@ -192,8 +192,6 @@ namespace DBAdapte
             }
             if (value is bool)
                 return (bool)value ? "1" : "0";
-            if (value is string || value is char)
-                return "'" + value.ToString().Replace("'", "''") + "'";
             IFormattable number = value as IFormattable;
             if (number != null)
                 return number.ToString(null, CultureInfo.InvariantCulture);

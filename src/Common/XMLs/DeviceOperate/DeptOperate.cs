@@ -169,14 +169,6 @@ namespace Linger.Device
             return string.Join(",", ids.ToArray());
         }
 
-        /// <summary>
-        /// 字符串常量中的单引号转义
-        /// </summary>
-        private static string EscapeLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         public DataSet GetDept(int dispatchNum, int isValid, int depttype)
         {
             string strSql = string.Format(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("RwBlAHQARABiAFQAYQBiAGwAZQA=")), NativeLoader.DecodeBase64Unicode("ZABiAEQAZQBwAHQAIAB3AGgAZQByAGUAIAAxAD0AMQA="));
