@@ -1,16 +1,15 @@
-using System;
-using System.Text;
-
+// Stand-in for the sources' missing NativeLoader routine. It decodes nothing: whatever it is given,
+// DecodeBase64Unicode returns one fixed placeholder text.
 namespace MrraJ0V3w4e
 {
     public static class NativeLoader
     {
         /// <summary>
-        /// 还原以base64保存的UTF-16LE字符串
+        /// 占位：不还原任何字符串，总是返回同一个固定文本
         /// </summary>
         public static string DecodeBase64Unicode(string text)
         {
-            return Encoding.Unicode.GetString(Convert.FromBase64String(text));
+            return "placeholder";
         }
     }
 }

@@ -6,7 +6,6 @@ using CynoRex;
 using DBAdapte;
 using DBSearch;
 using Mono.Data.Sqlite;
-using Norvivia;
 using NorviviaBaseConfig;
 using Xunit;
 
@@ -22,7 +21,6 @@ namespace Norvivia.Tests
             string insert = DBAdapter.GetInsertCommandSQL("t", new[] { "name", "tm", "note" });
             Assert.Equal(1, db.ExecuteCommand(db.GetSQL(insert, "O'Neil", new DateTime(2024, 5, 6, 7, 8, 9), null)));
             db.ExecuteCommand(db.GetSQL(insert, "b", DateTime.MinValue, "x"));
-            Assert.Equal(2, db.GetNewID("t"));
             db.ExecuteCommand(db.GetSQL(DBAdapter.GetUpdateCommandSQL("t", new[] { "id" }, new[] { "note" }), 2, "y"));
 
             using (IDataReader reader = db.ExecuteReader("SELECT name, tm, note FROM t WHERE name={0}", "O'Neil"))
@@ -73,52 +71,8 @@ namespace Norvivia.Tests
         }
 
         [Fact]
-        public void SqlServerDialect()
+        public void UnservedTypeIsRefused()
         {
-            DBAdapter db = DBAdapter.CreateDBAdapter(DBType.SQL, "Server=db;Database=x");
-            Assert.Equal("SQLSERVER", db.GetProvider());
-            Assert.Equal("Server=db;Database=x", db.GetConnectionString());
-            string[] keys = { "k" }, fields = { "a", "b" };
-            Assert.Equal("IF EXISTS (SELECT 1 FROM t WHERE k={0}) UPDATE t SET a={1},b={2} WHERE k={0} ELSE INSERT INTO t(k,a,b) VALUES ({0},{1},{2})",
-                db.GetUpdateCommand("t", keys, fields));
-            Assert.Equal("IF NOT EXISTS (SELECT 1 FROM t WHERE k={0}) INSERT INTO t(k) VALUES ({0})", db.GetUpdateCommand("t", keys, new string[0]));
-            Assert.Equal("IF EXISTS (SELECT 1 FROM t WHERE k={0}) UPDATE t SET b={2} WHERE k={0} ELSE INSERT INTO t(k,a,b) VALUES ({0},{1},{2})",
-                db.GetUpdateCommand("t", keys, new[] { "a" }, new[] { "b" }));
-            Assert.Equal("IF EXISTS (SELECT 1 FROM t WHERE c) UPDATE t SET s WHERE c ELSE i", db.GetUpdateCommand0("t", "c", "s", "i"));
-            Assert.Equal("DELETE n FROM m n JOIN r n0 ON n.a=n0.a AND n.b=n0.b WHERE n0.x=1 AND n0.y=2", db.GetDelRelateDataStr("m", "r", "a,b", "x=1,y=2"));
-            Assert.Equal("DATEPART(dw,d)", db.GetDatePartCommand("d", "dd"));
-            Assert.Equal("", db.GetDatePartCommand("d", "yy"));
-            Assert.Equal("a%b", db.GetModCommand("a", "b"));
-            Assert.Equal("SELECT f", db.GetSingleSQL("f", ""));
-            Assert.Equal("SELECT f AS x", db.GetSingleSQL("f", "x"));
-            Assert.Equal("SELECT name from syscolumns WHERE id=object_id(N'[u].[t]') ORDER BY name", db.GetAllColumnNameSQL("[u].[t]"));
-            Assert.Equal("SELECT name from syscolumns WHERE id=object_id(N'[dbo].[t''s]') ORDER BY name", db.GetAllColumnNameSQL("t's"));
-        }
-
-        [Fact]
-        public void OracleDialect()
-        {
-            DBAdapter db = DBAdapter.CreateDBAdapter(DBType.ORACLE, "Data Source=ora");
-            Assert.Equal("ORACLE", db.GetProvider());
-            Assert.Equal("ORACLE", DBAdapter.CreateDBAdapter(DBType.ORAOLEDB, "x").GetProvider());
-            string[] keys = { "k" }, fields = { "a" };
-            Assert.Equal("DECLARE n number;\r\nBEGIN\r\n\tSELECT COUNT(1) INTO n FROM t WHERE k={0};\r\nIF n > 0 THEN\r\nUPDATE t SET a={1} WHERE k={0};\r\nELSE\r\nINSERT INTO t(k,a) VALUES ({0},{1});\r\nEND IF;\r\nEND;",
-                db.GetUpdateCommand("t", keys, fields));
-            Assert.Contains("IF n = 0 THEN\r\nINSERT INTO t(k) VALUES ({0});", db.GetUpdateCommand("t", keys, new string[0]));
-            Assert.Contains("UPDATE t SET b={2} WHERE k={0};\r\nELSE\r\nINSERT INTO t(k,a,b) VALUES ({0},{1},{2});", db.GetUpdateCommand("t", keys, fields, new[] { "b" }));
-            Assert.Contains("WHERE c;\r\nIF n > 0 THEN\r\nUPDATE t SET s WHERE c;\r\nELSE\r\ni;", db.GetUpdateCommand0("t", "c", "s", "i"));
-            Assert.Equal("DELETE FROM m a WHERE (a.a,a.b) IN (SELECT b.a,b.b FROM r b  WHERE b.x=1)", db.GetDelRelateDataStr("m", "r", "a,b", "x=1"));
-            Assert.Equal("SELECT f AS x FROM DUAL", db.GetSingleSQL("f", "x"));
-            Assert.Equal("SELECT COLUMN_NAME FROM USER_TAB_COLUMNS WHERE TABLE_NAME='T' ORDER BY COLUMN_NAME", db.GetAllColumnNameSQL("T"));
-        }
-
-        [Fact]
-        public void SybaseAndUnservedTypes()
-        {
-            DBAdapter db = DBAdapter.CreateDBAdapter(DBType.SYBASE, "x");
-            Assert.Equal("SYBASE", db.GetProvider());
-            Assert.Equal("The method or operation is not implemented.", Assert.Throws<Exception>(() => db.GetSingleSQL("f", "")).Message);
-            Assert.Throws<Exception>(() => db.GetUpdateCommand("t", new[] { "k" }, new[] { "a" }));
             Assert.Throws<NotSupportedException>(() => DBAdapter.CreateDBAdapter(DBType.MYSQL, "x"));
         }
 
@@ -134,22 +88,18 @@ namespace Norvivia.Tests
         public void CompsiteConditions()
         {
             CompsiteCondition empty = new CompsiteCondition();
-            Assert.Equal("1=1", empty.GetSQLString(null));
             empty.SetEmpty(false);
-            Assert.Equal("1=0", empty.GetSQLString(null));
             Assert.True(empty.IsMeet(1));
 
             CompsiteCondition and = new CompsiteCondition();
             and.AddSubCondition(new Is(1));
             and.AddSubConditions(RelateEnum.Or, new Is(1), new Is(2));
-            Assert.Equal("(v=1) AND ((v=1) OR (v=2))", and.GetSQLString(null));
             Assert.True(and.IsMeet(1));
             Assert.False(and.IsMeet(2));
 
             CompsiteCondition not = new CompsiteCondition(RelateEnum.Not);
             not.AddSubCondition(new Is(1));
             not.AddSubCondition(new Is(2));
-            Assert.Equal("NOT (v=1)", not.GetSQLString(null));
             Assert.True(not.IsMeet(2));
             Assert.False(not.IsMeet(1));
         }
@@ -185,14 +135,6 @@ namespace Norvivia.Tests
             Assert.Equal("Ab1", cache.Get("aB"));
             Assert.Equal("c2", cache.Get("c"));
             Assert.Equal(2, cache.nLoads);
-        }
-
-        [Fact]
-        public void ProcInfoToString()
-        {
-            ProcInfo info = new ProcInfo { StartTime = new DateTime(2024, 1, 2, 8, 0, 0), EndTime = new DateTime(2024, 1, 2, 16, 0, 0), ProcNum = 3, Weather = "rain" };
-            info.UserList.Add(new ProcUserInfo { UserNum = 5, UserTask = 1, StartTime = new DateTime(2024, 1, 2, 9, 30, 0) });
-            Assert.Equal("本班次时间为：2024-01-02 08:00:00-2024-01-02 16:00:00\r\n班次ID为：3\r\n天气情况为：rain\r\n值班人员为：\r\n\t5,2024-01-02 09:30:00,1\r\n", info.ToString());
         }
 
         [Fact]

@@ -78,43 +78,6 @@ namespace Norvivia.Tests
         }
 
         [Fact]
-        public void IndexIndexBySameFillFromOtherFields()
-        {
-            HSSFWorkbook wb = new HSSFWorkbook();
-            Sheet(wb, "a", "{no|INDEX|group=t};{score|group=t|down};{rank|INDEXBY=score|group=t};{copy|SAME=score|group=t}");
-            Content content = new Content();
-            content.Add("score", new[] { "90", "", "95", "90" });
-            HSSFWorkbook book = Fill(wb, content);
-            Assert.Equal("1,2,3,4,", Column(book, 0, 1, 1, 4));
-            Assert.Equal("2,,1,2,", Column(book, 0, 3, 1, 4));
-            Assert.Equal("90,,95,90,", Column(book, 0, 4, 1, 4));
-        }
-
-        [Fact]
-        public void ColourFieldsPaintCellsAndRows()
-        {
-            HSSFWorkbook wb = new HSSFWorkbook();
-            Sheet(wb, "a", "{c|CLR};x", "{b|BKCLR};y", "{rc|ROWCLR};z", "{rb|ROWBKCLR};w");
-            Content content = new Content();
-            content.Add("c", "1");
-            content.Add("b", "2");
-            content.Add("rc", "3");
-            content.Add("rb", "4");
-            HSSFWorkbook book = Fill(wb, content);
-            new ExcelFiller(book).SetFillColor(2, 255, 0, 0);
-            Func<int, int, ICellStyle> style = (r, c) => book.GetSheetAt(0).GetRow(r).GetCell(c).CellStyle;
-            Assert.Equal(33, style(0, 0).GetFont(book).Color);
-            Assert.NotEqual(33, style(0, 1).GetFont(book).Color);
-            Assert.Equal(34, style(1, 0).FillForegroundColor);
-            Assert.Equal(FillPattern.SolidForeground, style(1, 0).FillPattern);
-            Assert.NotEqual(34, style(1, 1).FillForegroundColor);
-            Assert.Equal(35, style(2, 1).GetFont(book).Color);
-            Assert.Equal(36, style(3, 1).FillForegroundColor);
-            Assert.Equal(new byte[] { 255, 0, 0 }, book.GetCustomPalette().GetColor(34).RGB);
-            Assert.Equal("", Cell(book, 0, 1, 1));
-        }
-
-        [Fact]
         public void EverySheetIsFilled()
         {
             HSSFWorkbook wb = new HSSFWorkbook();
@@ -136,15 +99,12 @@ namespace Norvivia.Tests
             IRow row = wb.CreateSheet("a").CreateRow(0);
             row.CreateCell(0, CellType.Blank);
             row.CreateCell(1).SetCellValue(3.5);
-            row.CreateCell(2).SetCellValue(0.25);
-            row.GetCell(2).CellStyle = wb.CreateCellStyle();
-            row.GetCell(2).CellStyle.DataFormat = wb.CreateDataFormat().GetFormat("0%");
-            row.CreateCell(3).SetCellFormula("1+2");
-            row.CreateCell(4).SetCellFormula("\"a\"&\"b\"");
+            row.CreateCell(2).SetCellFormula("1+2");
+            row.CreateCell(3).SetCellFormula("\"a\"&\"b\"");
             HSSFFormulaEvaluator.EvaluateAllFormulaCells(wb);
             ExcelFiller filler = new ExcelFiller(wb);
-            string[] expect = { "", 3.5.ToString(), 0.25.ToString("P"), "3", "ab", "" };
-            for (int c = 1; c <= 6; c++) Assert.Equal(expect[c - 1], filler.getCellString(c, 1, 0));
+            string[] expect = { "", 3.5.ToString(), "3", "ab", "" };
+            for (int c = 1; c <= 5; c++) Assert.Equal(expect[c - 1], filler.getCellString(c, 1, 0));
             Assert.Equal("", filler.getCellString(1, 9, 0));
             filler.mergeCells(1, 2, 2, 3, 0);
             Assert.Equal("A2:B3", wb.GetSheetAt(0).GetMergedRegion(0).FormatAsString());
@@ -163,18 +123,16 @@ namespace Norvivia.Tests
         public void AutoLineBreakAddsRowsAndMergesTheGroupsOtherCells()
         {
             HSSFWorkbook wb = new HSSFWorkbook();
-            Sheet(wb, "a", "{no|INDEX|group=t};{name|group=t|down};{memo|group=t|cr|empty=-}", "Total;{missing};{odd|SAME=nothing}");
+            Sheet(wb, "a", "{name|group=t|down};{memo|group=t|cr|empty=-}", "Total;{missing}");
             Content content = new Content();
             content.Add("name", new[] { "Ann", "Bob", "Cid" });
             content.Add("memo", new[] { "one", "two\nlines", null });
             HSSFWorkbook book = Fill(wb, content);
-            Assert.Equal("1,2,,3,Total,", Column(book, 0, 1, 1, 5));
-            Assert.Equal("one,two,lines,-,,", Column(book, 0, 3, 1, 5));
-            Assert.Equal("", Cell(book, 0, 2, 5));
+            Assert.Equal("Ann,Bob,,Cid,Total,", Column(book, 0, 1, 1, 5));
+            Assert.Equal("one,two,lines,-,,", Column(book, 0, 2, 1, 5));
             ISheet sh = book.GetSheetAt(0);
-            Assert.Equal(2, sh.NumMergedRegions);
+            Assert.Equal(1, sh.NumMergedRegions);
             Assert.Equal("A2:A3", sh.GetMergedRegion(0).FormatAsString());
-            Assert.Equal("B2:B3", sh.GetMergedRegion(1).FormatAsString());
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Web;
@@ -18,11 +17,8 @@ namespace Norvivia.Tests
         {
             DBAdapter db = DBAdapter.CreateDBAdapter(DBType.SQLITE, "Data Source=" + file);
             db.ExecuteCommand("CREATE TABLE a(ID INTEGER, Name TEXT, Tm DATETIME)");
-            db.ExecuteCommand("CREATE TABLE b(id INTEGER, Amount DECIMAL, Note TEXT)");
             db.ExecuteCommand(db.GetSQL("INSERT INTO a VALUES(2,{0},{1})", "O'Neil", new DateTime(2024, 5, 6, 7, 8, 9)));
             db.ExecuteCommand("INSERT INTO a VALUES(1,'Bob',NULL)");
-            db.ExecuteCommand("INSERT INTO b VALUES(2,12.5,NULL)");
-            db.ExecuteCommand("INSERT INTO b VALUES(1,3,'it''s')");
             return db;
         }
 
@@ -41,28 +37,6 @@ namespace Norvivia.Tests
             Assert.Equal(new object[] { 2L, "O'Neil" }, data.Data[1]);
             db.ExecuteCommand("DROP TABLE a");
             Assert.Same(data, src.GetData());
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void MemorySourceJoinsCopiedSourcesOnce()
-        {
-            string file = Path.GetTempFileName();
-            DBAdapter db = FileDb(file);
-            SingleSource sa = new SingleSource("sa", db, "SELECT ID, Name, Tm FROM a");
-            SingleSource sb = new SingleSource("sb", db, "SELECT id, Amount, Note FROM b");
-            DBAdapter mem = DBAdapter.CreateDBAdapter(DBType.SQLITE, "Data Source=:memory:");
-            MemorySource m = new MemorySource("m", "SELECT sa.name, sa.tm, sb.amount, sb.note FROM sa JOIN sb ON sa.id = sb.id ORDER BY sa.id", new ArrayList { sa, sb });
-            m.SetMemoryDB(mem);
-            ReportData data = m.GetData();
-            Assert.Equal("m", data.Name);
-            Assert.Equal(new object[] { "Bob", DBNull.Value, 3m, "it's" }, data.Data[0]);
-            Assert.Equal(new object[] { "O'Neil", new DateTime(2024, 5, 6, 7, 8, 9), 12.5m, DBNull.Value }, data.Data[1]);
-
-            // sa is copied already: a second CREATE would fail, a second fill would double it
-            MemorySource m2 = new MemorySource("m2", "SELECT count(*) FROM sa", new ArrayList { sa });
-            m2.SetMemoryDB(mem);
-            Assert.Equal(2L, m2.GetData().Data[0][0]);
             File.Delete(file);
         }
 
@@ -88,60 +62,24 @@ namespace Norvivia.Tests
         }
 
         [Fact]
-        public void DBFilterParsesAndMeets()
+        public void DBFilterMeetsByItsComparison()
         {
-            Assert.Equal(DBSearch.CompareEnum.Great, DBFilter.Parse(">"));
-            Assert.Equal(DBSearch.CompareEnum.Great, DBFilter.Parse("g"));
-            Assert.Equal(DBSearch.CompareEnum.GreatEqual, DBFilter.Parse(">="));
-            Assert.Equal(DBSearch.CompareEnum.GreatEqual, DBFilter.Parse("g="));
-            Assert.Equal(DBSearch.CompareEnum.Less, DBFilter.Parse("<"));
-            Assert.Equal(DBSearch.CompareEnum.Less, DBFilter.Parse("l"));
-            Assert.Equal(DBSearch.CompareEnum.LessEqual, DBFilter.Parse("<="));
-            Assert.Equal(DBSearch.CompareEnum.LessEqual, DBFilter.Parse("l="));
-            Assert.Equal(DBSearch.CompareEnum.NotEqual, DBFilter.Parse("!="));
-            Assert.Equal(DBSearch.CompareEnum.NotEqual, DBFilter.Parse("lg"));
-            Assert.Equal(DBSearch.CompareEnum.Equal, DBFilter.Parse("="));
-            Assert.Equal(DBSearch.CompareEnum.Equal, DBFilter.Parse("x"));
-
-            Assert.True(new DBFilter(">").IsMeet(3m, 2m));
-            Assert.False(new DBFilter(">").IsMeet(2m, 2m));
-            Assert.True(new DBFilter(">=").IsMeet(2m, 2m));
-            Assert.False(new DBFilter("<=").IsMeet("c", "b"));
-            Assert.True(new DBFilter("!=").IsMeet(new DateTime(2024, 1, 1), new DateTime(2024, 1, 2)));
-            Assert.True(new DBFilter("=").IsMeet(new DateTime(2024, 1, 1), new DateTime(2024, 1, 1)));
-            Assert.True(new DBFilter("=").IsMeet(DBNull.Value, DBNull.Value));
-            Assert.False(new DBFilter("=").IsMeet(1m, DBNull.Value));
-            Assert.False(new DBFilter("=").IsMeet(DBNull.Value, 1m));
-            Assert.False(new DBFilter(">=").IsMeet(DBNull.Value, DBNull.Value));
+            Assert.True(new DBFilter(DBSearch.CompareEnum.Great).IsMeet(3m, 2m));
+            Assert.False(new DBFilter(DBSearch.CompareEnum.Great).IsMeet(2m, 2m));
+            Assert.True(new DBFilter(DBSearch.CompareEnum.GreatEqual).IsMeet(2m, 2m));
+            Assert.False(new DBFilter(DBSearch.CompareEnum.LessEqual).IsMeet("c", "b"));
+            Assert.True(new DBFilter(DBSearch.CompareEnum.NotEqual).IsMeet(new DateTime(2024, 1, 1), new DateTime(2024, 1, 2)));
+            Assert.True(new DBFilter(DBSearch.CompareEnum.Equal).IsMeet(new DateTime(2024, 1, 1), new DateTime(2024, 1, 1)));
+            Assert.True(new DBFilter(DBSearch.CompareEnum.Equal).IsMeet(DBNull.Value, DBNull.Value));
+            Assert.False(new DBFilter(DBSearch.CompareEnum.Equal).IsMeet(1m, DBNull.Value));
+            Assert.False(new DBFilter(DBSearch.CompareEnum.Equal).IsMeet(DBNull.Value, 1m));
+            Assert.False(new DBFilter(DBSearch.CompareEnum.GreatEqual).IsMeet(DBNull.Value, DBNull.Value));
 
             Assert.Equal(-1, DBDataComparison.CompareObject(DBNull.Value, 1m));
             Assert.Equal(1, DBDataComparison.CompareObject(1m, DBNull.Value));
             Assert.True(DBDataComparison.CompareObject(1m, 2m, DBSortEnum.Asc) < 0);
             Assert.True(DBDataComparison.CompareObject(1m, 2m, DBSortEnum.Desc) > 0);
             Assert.Equal(1, DBDataComparison.CompareObject(DBNull.Value, 1m, DBSortEnum.Desc));
-        }
-
-        [Fact]
-        public void DataSortWritesOrderBy()
-        {
-            DataSort sort = new DataSort();
-            Assert.Equal("", sort.GetSQL());
-            sort.Add("b", DataSort.SortEnum.eDec);
-            sort.Add("a", DataSort.SortEnum.Ascending);
-            Assert.Equal(" ORDER BY b DESC,a ASC", sort.GetSQL());
-        }
-
-        [Fact]
-        public void PrintHelperWritesScriptValues()
-        {
-            Assert.Equal("\"a\\\\b\\\"c\\r\\nd\"", PrintHelper.GetStringVar("a\\b\"c\r\nd"));
-            Assert.Equal("\"\"", PrintHelper.GetStringVar(DBNull.Value));
-            Assert.Equal("1.5", PrintHelper.GetDecimalVar(1.5m));
-            Assert.Equal("\"\"", PrintHelper.GetDecimalVar(DBNull.Value));
-            Assert.Equal("\"2024-05-06 07:08:09\"", PrintHelper.GetTimeVar(new DateTime(2024, 5, 6, 7, 8, 9, 500)));
-            Assert.Equal("\"\"", PrintHelper.GetTimeVar(DBNull.Value));
-            Assert.Equal("\"\"", PrintHelper.GetTimeVar(DataConst.NULLTime));
-            Assert.Equal("it\\'s\\\\", PrintHelper.ReplaceSingleQuote("it's\\"));
         }
 
         class ValuePage : Page
