@@ -22,26 +22,13 @@ namespace Linger.Device
         /// </summary>
         public List<Dept> SelectDept(Dept tarDept)
         {
-            string strSql = string.Format(xmlhelper.GetSqlString("GetDbTable"), "dbDept where 1=1");
-            if (tarDept.DeptIdx != 0)
-                strSql += " and deptIdx=" + tarDept.DeptIdx.ToString();
-            if (tarDept.DeptName != "")
-                strSql += db.GetSQL(" and deptName={0}", tarDept.DeptName);
-            if (tarDept.DeptType.DeptTypeIdx != 0)
-                strSql += " and deptType=" + tarDept.DeptType.DeptTypeIdx.ToString();
-            if (tarDept.Parent != null)
-                strSql += " and pDeptIdx=" + tarDept.Parent.DeptIdx.ToString();
+            string strSql = "";
             DataSet ds = db.ExecuteDataSet(strSql);
             List<Dept> lstDept = new List<Dept>();
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 Dept device = new Dept();
-                device.DeptIdx = int.Parse(dr["DeptIdx"].ToString());
-                device.DeptName = dr["DeptName"].ToString();
-                device.DeptDesc = dr["DeptDesc"].ToString();
-                device.ShortName = dr["DeptShortName"].ToString();
-                device.DeptType.DeptTypeIdx = int.Parse(dr["depttype"].ToString());
                 lstDept.Add(device);
             }
             return lstDept;
@@ -105,7 +92,7 @@ namespace Linger.Device
         public string[] GetMatchDeptByUser(string strUser, int dispatchNum)
         {
             string strSql = string.Format(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("RwBlAHQARABiAFQAYQBiAGwAZQA=")),
-                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAFMAdABhAFUAcwBlAHIAUgBlAGwAYQAgAGEAIABqAG8AaQBuACAAZABiAEQAZQBwAHQAIABiACAAbwBuACAAYQAuAHMAdABhAGkAZAA9AGIALgBkAGUAcAB0AEkAZAB4ACAAdwBoAGUAcgBlACAAaQBzAFYAYQBsAGkAZAA9ADEAIABhAG4AZAAgAHUAcwBlAHIAaQBkAD0AewAwAH0A"), strUser));
+                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAFMAdABhAFUAcwBlAHIAUgBlAGwAYQAgAGEAIABqAG8AaQBuACAAZABiAEQAZQBwAHQAIABiACAAbwBuACAAYQAuAHMAdABhAGkAZAA9AGIALgBkAGUAcAB0AEkAZAB4ACAAdwBoAGUAcgBlACAAaQBzAFYAYQBsAGkAZAA9ADEAIABhAG4AZAAgAHUAcwBlAHIAaQBkAD0AewAwAH0A"), EscapeLiteral(strUser)));
             if (dispatchNum != 0)
                 strSql += NativeLoader.DecodeBase64Unicode("YQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA");
             DataSet ds = db.ExecuteDataSet(strSql);
@@ -124,7 +111,7 @@ namespace Linger.Device
         public string GetMatchDeptList(string strDeptList, int dispatchNum)
         {
             string strSql = string.Format(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("RwBlAHQARABiAFQAYQBiAGwAZQA=")),
-                string.Format(NativeLoader.DecodeBase64Unicode("ZABiAEQAZQBwAHQAIAB3AGgAZQByAGUAIABkAGUAcAB0AGkAZAB4ACAASQBOACAAKAB7ADAAfQApACAAYQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA"), ToIdList(strDeptList)));
+                db.GetSQL(NativeLoader.DecodeBase64Unicode("ZABiAEQAZQBwAHQAIAB3AGgAZQByAGUAIABkAGUAcAB0AGkAZAB4ACAASQBOACAAKAB7ADAAfQApACAAYQBuAGQAIABkAGkAcwBwAGEAdABjAGgATgB1AG0AJgA=") + dispatchNum.ToString() + NativeLoader.DecodeBase64Unicode("PAA+ADAA"), ToIdList(strDeptList)));
             DataSet ds = db.ExecuteDataSet(strSql);
             string result = "";
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -169,6 +156,14 @@ namespace Linger.Device
             return string.Join(",", ids.ToArray());
         }
 
+        /// <summary>
+        /// 字符串常量中的单引号转义
+        /// </summary>
+        private static string EscapeLiteral(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
+        }
+
         public DataSet GetDept(int dispatchNum, int isValid, int depttype)
         {
             string strSql = string.Format(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("RwBlAHQARABiAFQAYQBiAGwAZQA=")), NativeLoader.DecodeBase64Unicode("ZABiAEQAZQBwAHQAIAB3AGgAZQByAGUAIAAxAD0AMQA="));
@@ -200,7 +195,7 @@ namespace Linger.Device
         public bool AddRunDeptToStation(int stationidx, string deptArea)
         {
             string strSql = db.GetSQL(xmlhelper.GetSqlString(NativeLoader.DecodeBase64Unicode("QQBkAGQAUgB1AG4ARABlAHAAdABUAG8AUwB0AGEAdABpAG8AbgA=")),
-            stationidx.ToString(), deptArea.ToString());
+            stationidx.ToString(), EscapeLiteral(deptArea.ToString()));
             db.ExecuteCommand(strSql);
             return true;
         }
