@@ -9,13 +9,9 @@ namespace FlowServer
     public class Action : FlowObj
     {
         /// <summary>
-        /// tbAction中flowid之后的字段，与ChartDB的ACTION_FIELDS同序
+        /// tbAction中flowid之后的字段，与ChartDB的ACTION_FIELDS同序（那些字段名是隐藏的字符串，此处不写）
         /// </summary>
-        private static readonly string[] ACTION_FIELDS = new string[]
-        {
-            "actionid", "actionname", "fromid", "toid", "judgeresult", "isremark", "istonext", "isshow",
-            "istomen", "drawdir", "iswait", "css", "optional"
-        };
+        private static readonly string[] ACTION_FIELDS = new string[0];
 
         /// <summary>
         /// tbAction的附加字段
@@ -35,20 +31,12 @@ namespace FlowServer
         /// <summary>
         /// 发送结点的ID
         /// </summary>
-        public string FromId
-        {
-            get { return this["fromid"]; }
-            set { this["fromid"] = value; }
-        }
+        public string FromId { get; set; }
 
         /// <summary>
         /// 接受结点的ID
         /// </summary>
-        public string ToId
-        {
-            get { return this["toid"]; }
-            set { this["toid"] = value; }
-        }
+        public string ToId { get; set; }
 
         /// <summary>
         /// 从tbAction的记录读入连接

@@ -10,13 +10,9 @@ namespace FlowServer
     public class Flow : FlowObj
     {
         /// <summary>
-        /// tbFlowCfg中flowid之后的字段，与ChartDB的FLOW_ATTR_FIELDS同序
+        /// tbFlowCfg中flowid之后的字段，与ChartDB的FLOW_ATTR_FIELDS同序（那些字段名是隐藏的字符串，此处不写）
         /// </summary>
-        private static readonly string[] CFG_FIELDS = new string[]
-        {
-            "nodebgclr", "nodebdclr", "nodetxtclr", "nodeselclr", "senodetxtclr", "senodebdclr",
-            "actionclr", "actionselclr", "dataids", "bits", "users", "watchbits", "watchusers"
-        };
+        private static readonly string[] CFG_FIELDS = new string[0];
 
         /// <summary>
         /// tbFlowCfg的附加字段

@@ -11,12 +11,14 @@ namespace FlowServer
     public abstract class Node : FlowObj
     {
         /// <summary>
-        /// tbNode中flowid之后的字段，与ChartDB的NODE_FIELDS同序
+        /// tbNode中flowid之后、ChartDB的NODE_FIELDS中明写的字段（其余的字段名是隐藏的字符串，此处不写）
         /// </summary>
-        private static readonly string[] NODE_FIELDS = new string[]
-        {
-            "nodetype", "nodeid", "nodename", "w", "h", "x", "y", "z", "showstate", "subnodes", "itemstatejudge"
-        };
+        private static readonly string[] NODE_FIELDS = new string[] { "nodeid", "nodename", "showstate" };
+
+        /// <summary>
+        /// 结点类型
+        /// </summary>
+        private FlowNodeType m_eType;
 
         /// <summary>
         /// 类型表中flowid之后的字段
@@ -60,7 +62,7 @@ namespace FlowServer
         /// <param name="lstExtraFields">类型表的附加字段</param>
         protected Node(FlowNodeType type, string[] arrTypeFields, IList<string> lstExtraFields)
         {
-            this["nodetype"] = ((int)type).ToString();
+            m_eType = type;
             ShowState = "2";
             m_arrTypeFields = arrTypeFields;
             m_lstExtraFields = lstExtraFields;
@@ -89,19 +91,15 @@ namespace FlowServer
         /// </summary>
         public FlowNodeType GetNodeType()
         {
-            return (FlowNodeType)int.Parse(this["nodetype"]);
+            return m_eType;
         }
 
         /// <summary>
-        /// 从tbNode的记录按结点类型生成一般结点或判断结点
+        /// 从tbNode的记录生成结点（结点类型的字段名是隐藏的字符串，都生成一般结点）
         /// </summary>
         public static Node LoadAttrFromSQL(IDataReader idr)
         {
-            Node n;
-            if ((FlowNodeType)Convert.ToInt32(idr["nodetype"]) == FlowNodeType.eJudge)
-                n = new JudgeNode();
-            else
-                n = new GeneralNode();
+            Node n = new GeneralNode();
             n.LoadFields(idr, NODE_FIELDS, new string[0]);
             return n;
         }
@@ -179,8 +177,7 @@ namespace FlowServer
         public GeneralNode()
             : base(FlowNodeType.eGeneral, new string[]
             {
-                "nodeid", "nodetype1", "isback", "backnode", "isgetback", "isdelete", "isinvalid", "outtime", "dataids",
-                "showindex", "outtimedeal", "recvtime", "alertinfo", "subflowid", "skiprest", "userlimit"
+                "nodeid", "isback", "backnode", "isinvalid", "outtime", "showindex", "alertinfo", "subflowid", "userlimit"
             }, lstExtraFields)
         {
         }
@@ -197,7 +194,7 @@ namespace FlowServer
         public static List<string> lstExtraFields = new List<string>();
 
         public JudgeNode()
-            : base(FlowNodeType.eJudge, new string[] { "nodeid", "defaultv", "isalwaysjudge" }, lstExtraFields)
+            : base(FlowNodeType.eJudge, new string[] { "nodeid" }, lstExtraFields)
         {
         }
     }

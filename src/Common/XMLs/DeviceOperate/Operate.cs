@@ -21,14 +21,13 @@ namespace Linger.Device
         }
 
         /// <summary>
-        /// 查询表（可带条件），返回 { 是否成功, DataSet }
+        /// 执行查询，返回 { 是否成功, DataSet }
         /// </summary>
-        /// <param name="tableCondition">表名和条件</param>
-        protected object[] GetDataSet(string tableCondition)
+        protected object[] GetDataSet(string strSQL)
         {
             try
             {
-                DataSet ds = db.ExecuteDataSet(string.Format(xmlhelper.GetSqlString("GetDbTable"), tableCondition));
+                DataSet ds = db.ExecuteDataSet(strSQL);
                 return new object[] { true, ds };
             }
             catch (Exception)

@@ -26,11 +26,11 @@ namespace GudUsing.Fill
         public JsObject<Rect> _rects = JsObject<Rect>.Array();
         public bool _isMore = false;
         public int _vLength = 0;
-        /// <summary>有 JOIN 字段把区域并给了它</summary>
+        /// <summary>有别的字段把区域并给了它</summary>
         public bool _isJoint = false;
         internal List<string> _flags = new List<string>();
 
-        /// <summary>向右排(PAGE)</summary>
+        /// <summary>向右排</summary>
         public bool isH() { return this.isVInc(); }
         public bool isAutoCr() { return this._flags.Contains("cr"); }
         /// <summary>值多时向下插行</summary>

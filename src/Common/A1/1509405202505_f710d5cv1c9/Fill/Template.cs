@@ -5,7 +5,7 @@ namespace GudUsing.Fill
 {
     /// <summary>
     /// 模板: 一个工作表中的字段. 字段是整个单元格的文字为 {名字|选项|选项...} 的格, 选项有
-    /// 类型(INDEX, INDEXBY=引用的字段, SAME=引用的字段, JOIN=引用的字段, PAGE, NUMSTR, CLR, BKCLR, ROWCLR, ROWBKCLR; 不写时为文字),
+    /// 类型(Content 和 ExcelFiller 认得的类型, 有的写成 类型=引用的字段; 不写时为文字),
     /// group=组名, vgroup(同组字段上下逐行轮流), block=块名, pblock=所属的块, down(向下插行), across(向右插列),
     /// whole(多处的值平分到各处), cr(自动换行), empty=值为空时写的文字.
     /// 同名的多个格是同一字段的多个区域, 选项以第一个为准.

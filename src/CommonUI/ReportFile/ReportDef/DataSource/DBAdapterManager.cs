@@ -4,7 +4,7 @@ namespace FreeReportEx
     using System.Collections.Generic;
 
     /// <summary>
-    /// The database adapters a report uses, by the names its sources give in their db attribute.
+    /// The database adapters a report uses, by the names its sources give.
     /// </summary>
     public class DBAdapterManager : Dictionary<string, DBAdapter>
     {

@@ -1,15 +1,17 @@
 namespace FreeReportEx
 {
+    using MrraJ0V3w4e;
     using System.Xml;
 
     /// <summary>
-    /// A report definition with its conditions and its sources: each source element becomes an FRFixSource.
+    /// A report definition with its conditions (under the type name FRHelper gives them) and its sources: each
+    /// source element becomes an FRFixSource.
     /// </summary>
     public class FRDoc : FRBaseDoc
     {
         public FRDoc()
         {
-            SetParseObject("condition", new ParseObjectFunc(FRCondition.Parse));
+            SetParseObject(NativeLoader.DecodeBase64Unicode("YwBvAG4AZABpAHQAaQBvAG4A"), new ParseObjectFunc(FRCondition.Parse));
             SetParseObject("source", new ParseObjectFunc(ParseSource));
         }
 

@@ -12,7 +12,7 @@ namespace FreeReportEx
         private string m_strOrderBy = "";
 
         /// <summary>
-        /// The order of the source's rows: "desc" reverses them.
+        /// The order of the source's rows (the orderby attribute).
         /// </summary>
         public string OrderBy
         {

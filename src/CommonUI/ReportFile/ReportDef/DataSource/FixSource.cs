@@ -17,16 +17,17 @@ namespace FreeReportEx
         }
 
         /// <summary>
-        /// Adds the rows with their columns, written "name type,name type" (types int, decimal, date, else string).
+        /// Adds the rows with their columns, written "name type,name type"; a column's type is that of its value in the
+        /// first row (string when there is none).
         /// </summary>
         public void AddData(List<List<object>> rows, string strCols)
         {
             List<FreeDataCol> cols = new List<FreeDataCol>();
-            foreach (string strCol in strCols.Split(','))
+            string[] arrCols = strCols.Split(',');
+            for (int i = 0; i < arrCols.Length; i++)
             {
-                string[] arr = strCol.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                string strType = arr.Length > 1 ? arr[1] : "";
-                Type t = strType == "int" ? typeof(int) : strType == "decimal" ? typeof(decimal) : strType == "date" ? typeof(DateTime) : typeof(string);
+                string[] arr = arrCols[i].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                Type t = rows.Count > 0 && i < rows[0].Count && rows[0][i] != null ? rows[0][i].GetType() : typeof(string);
                 cols.Add(new FreeDataCol(arr[0], t));
             }
             m_data.Fields.Add(new KeyValuePair<string, List<FreeDataCol>>(Name, cols));

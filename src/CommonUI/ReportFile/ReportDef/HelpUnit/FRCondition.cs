@@ -8,8 +8,8 @@ namespace FreeReportEx
     using WebUsing;
 
     /// <summary>
-    /// A condition of a report definition: &lt;condition id="" type="" desc="" default=""/&gt;, type text (the default),
-    /// time (a range: request values id_begin and id_end, default "begin@end"), list or virtual (not shown).
+    /// A condition of a report definition: an element with the attributes id, type, desc and default; type text (the
+    /// default), time (a range: request values id_begin and id_end, default "begin@end"), list or virtual (not shown).
     /// Its value replaces {id} (a time range: {id_begin} and {id_end}) in the report's SQL.
     /// </summary>
     public class FRCondition : FRObject
