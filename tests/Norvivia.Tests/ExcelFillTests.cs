@@ -101,10 +101,14 @@ namespace Norvivia.Tests
             row.CreateCell(1).SetCellValue(3.5);
             row.CreateCell(2).SetCellFormula("1+2");
             row.CreateCell(3).SetCellFormula("\"a\"&\"b\"");
+            row.CreateCell(5).SetCellValue(true);
+            row.CreateCell(6).SetCellErrorValue(FormulaError.DIV0.Code);
+            row.CreateCell(7).SetCellFormula("1>0");
+            row.CreateCell(8).SetCellFormula("1/0");
             HSSFFormulaEvaluator.EvaluateAllFormulaCells(wb);
             ExcelFiller filler = new ExcelFiller(wb);
-            string[] expect = { "", 3.5.ToString(), "3", "ab", "" };
-            for (int c = 1; c <= 5; c++) Assert.Equal(expect[c - 1], filler.getCellString(c, 1, 0));
+            string[] expect = { "", 3.5.ToString(), "3", "ab", "", "True", "#DIV/0!", "True", "#DIV/0!" };
+            for (int c = 1; c <= 9; c++) Assert.Equal(expect[c - 1], filler.getCellString(c, 1, 0));
             Assert.Equal("", filler.getCellString(1, 9, 0));
             filler.mergeCells(1, 2, 2, 3, 0);
             Assert.Equal("A2:B3", wb.GetSheetAt(0).GetMergedRegion(0).FormatAsString());
@@ -116,6 +120,10 @@ namespace Norvivia.Tests
             content.Add("a", "1");
             HSSFWorkbook book = Fill(template, content);
             Assert.Equal("1,,", Cell(book, 0, 1, 1) + "," + Cell(book, 0, 2, 1) + ",");
+
+            HSSFWorkbook noFirstRow = new HSSFWorkbook();
+            noFirstRow.CreateSheet("a").CreateRow(1).CreateCell(2).SetCellValue("{a}");
+            Assert.Equal("1", Cell(Fill(noFirstRow, content), 0, 3, 2));
         }
     
 

@@ -78,7 +78,7 @@ namespace GudUsing.Fill{
 				Field field=template.field(i);
 				if( field._type==NativeLoader.DecodeBase64Unicode("UABBAEcARQA=") ) {
 					//insert row enough to hold other tables.
-					if(field._value.length==0) return;
+					if(field._value.length==0) continue;
 					Rect rect=field._rects[0];
 					int m=rect.r1-rect.r0+1;	//原来一页的高度
 					int n=rect.c1-rect.c0+1;	//原来一页的宽度

@@ -34,7 +34,9 @@ namespace GudUsing.Fill{
         }
 
         public override int getCols(int s) {
-            return this.wb.GetSheetAt(s).GetRow(0).Cells.Count + 1;
+            int nCols = 0;
+            foreach (IRow row in this.wb.GetSheetAt(s)) nCols = Math.Max(nCols, (int)row.LastCellNum);
+            return nCols + 1;
         }
 
         public override int getRows(int s) {
@@ -74,7 +76,13 @@ namespace GudUsing.Fill{
                     return cell.NumericCellValue.ToString();
                 case CellType.Formula:
                     if(cell.CachedFormulaResultType == CellType.String)return cell.StringCellValue;
+                    if(cell.CachedFormulaResultType == CellType.Boolean)return cell.BooleanCellValue.ToString();
+                    if(cell.CachedFormulaResultType == CellType.Error)return FormulaError.ForInt(cell.ErrorCellValue).String;
                     return cell.NumericCellValue.ToString();
+                case CellType.Boolean:
+                    return cell.BooleanCellValue.ToString();
+                case CellType.Error:
+                    return FormulaError.ForInt(cell.ErrorCellValue).String;
                 default:
                     return cell.StringCellValue;
             }
@@ -130,14 +138,18 @@ namespace GudUsing.Fill{
         public override int changeWidth(int w){
 			return w;
 		}
+        private System.Collections.Generic.Dictionary<string, ICellStyle> colorStyles = new System.Collections.Generic.Dictionary<string, ICellStyle>();
         private ICellStyle setColorFontStyle(ICellStyle oldStyle, string idx) {
             short shColor;
             if (short.TryParse(idx, out shColor)) {
-                if (oldStyle != null) { ICellStyle copy = this.wb.CreateCellStyle(); copy.CloneStyleFrom(oldStyle); oldStyle = copy; }
-                if (oldStyle == null) oldStyle = this.wb.CreateCellStyle();
+                string key = "font" + (oldStyle == null ? -1 : oldStyle.Index) + "," + shColor;
+                if (colorStyles.ContainsKey(key)) return colorStyles[key];
                 IFont font = this.wb.CreateFont();
+                if (oldStyle != null) { font.CloneStyleFrom(oldStyle.GetFont(this.wb)); ICellStyle copy = this.wb.CreateCellStyle(); copy.CloneStyleFrom(oldStyle); oldStyle = copy; }
+                if (oldStyle == null) oldStyle = this.wb.CreateCellStyle();
                 font.Color = (short)(p_idx_next + shColor);
                 oldStyle.SetFont(font);
+                colorStyles[key] = oldStyle;
                 return oldStyle;
             }else
                 return null;
@@ -145,10 +157,13 @@ namespace GudUsing.Fill{
         private ICellStyle setColorFillStyle(ICellStyle oldStyle, string idx) {
             short shColor;
             if (short.TryParse(idx, out shColor)) {
+                string key = "fill" + (oldStyle == null ? -1 : oldStyle.Index) + "," + shColor;
+                if (colorStyles.ContainsKey(key)) return colorStyles[key];
                 if (oldStyle != null) { ICellStyle copy = this.wb.CreateCellStyle(); copy.CloneStyleFrom(oldStyle); oldStyle = copy; }
                 if (oldStyle == null) oldStyle = this.wb.CreateCellStyle();
                 oldStyle.FillForegroundColor = (short)(p_idx_next+shColor);
                 oldStyle.FillPattern = FillPattern.SolidForeground;
+                colorStyles[key] = oldStyle;
                 return oldStyle;
             } else
                 return null;

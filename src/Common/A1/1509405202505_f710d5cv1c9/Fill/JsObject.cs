@@ -62,6 +62,7 @@ namespace GudUsing.Fill
         /// <summary>第 i 项</summary>
         public JsObject<T> At(int i)
         {
+            if (this.m_list == null && i == 0) return this;
             return this.m_list[i];
         }
 
