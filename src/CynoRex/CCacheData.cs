@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 namespace CynoRex
 {
@@ -38,6 +39,6 @@ namespace CynoRex
         protected abstract T LoadContent(string key);
 
         private bool bIsUseful = false;
-        private Dictionary<string, T> dict = new Dictionary<string, T>();
+        private ConcurrentDictionary<string, T> dict = new ConcurrentDictionary<string, T>();
     }
 }

@@ -192,8 +192,10 @@ namespace DBAdapte
             }
             if (value is bool)
                 return (bool)value ? "1" : "0";
+            if (value is Enum)
+                value = Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType()));
             IFormattable number = value as IFormattable;
-            if (number != null)
+            if (number != null && !(value is Guid) && !(value is TimeSpan))
                 return number.ToString(null, CultureInfo.InvariantCulture);
             return "'" + value.ToString().Replace("'", "''") + "'";
         }

@@ -88,8 +88,9 @@ namespace Norvivia.Tests
         public void CompsiteConditions()
         {
             CompsiteCondition empty = new CompsiteCondition();
-            empty.SetEmpty(false);
             Assert.True(empty.IsMeet(1));
+            empty.SetEmpty(false);
+            Assert.False(empty.IsMeet(1));
 
             CompsiteCondition and = new CompsiteCondition();
             and.AddSubCondition(new Is(1));

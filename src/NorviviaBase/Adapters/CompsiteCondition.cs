@@ -79,7 +79,7 @@ namespace DBSearch
         public override bool IsMeet(object o)
         {
             if (subConditions.Count == 0)
-                return true;
+                return isFullWhenEmpty;
 
             if (relateLogic == RelateEnum.Not)
                 return !subConditions[0].IsMeet(o);

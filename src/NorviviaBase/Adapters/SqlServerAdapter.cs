@@ -31,7 +31,7 @@ namespace SqlServerAdapters
         public override string GetDelRelateDataStr(string mainTable, string relateTable, string joinColumns, string conditions)
         {
             var columns = joinColumns.Split(',');
-            var conditionList = conditions.Split(',');
+            var conditionList = conditions.Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
             var sql = NativeLoader.DecodeBase64Unicode("RABFAEwARQBUAEUAIABuACAARgBSAE8ATQAgAA==") + mainTable +
                       NativeLoader.DecodeBase64Unicode("IABuACAASgBPAEkATgAgAA==") + relateTable +
                       NativeLoader.DecodeBase64Unicode("IABuADAAIABPAE4AIABuAC4A") + columns[0] +

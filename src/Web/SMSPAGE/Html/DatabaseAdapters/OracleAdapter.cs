@@ -54,7 +54,7 @@ namespace DatabaseAdapters
         public override string GetDelRelateDataStr(string mainTables, string viceTables, string viceMainID, string mainPK)
         {
             string[] mainPKs = viceMainID.Split(',');
-            string[] viceMainIDs = mainPK.Split(',');
+            string[] viceMainIDs = mainPK.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string selSQL = NativeLoader.DecodeBase64Unicode("RABFAEwARQBUAEUAIABGAFIATwBNACAA") + mainTables + NativeLoader.DecodeBase64Unicode("IABhACAAVwBIAEUAUgBFACAA");
             if (viceMainID.Length < 2) selSQL += JoinAliasedColumns(NativeLoader.DecodeBase64Unicode("YQA="), mainPKs);
             else selSQL += NativeLoader.DecodeBase64Unicode("KAA=") + JoinAliasedColumns(NativeLoader.DecodeBase64Unicode("YQA="), mainPKs) + NativeLoader.DecodeBase64Unicode("KQA=");

@@ -27,7 +27,9 @@ namespace SqlClientAdapters
 
         public IDataAdapter CreateDataAdapterFromSql(string strCommandText, IDbConnection conn, IDbTransaction  tx)
 		{
-			return new SqlDataAdapter(strCommandText, conn as SqlConnection);
+			SqlDataAdapter adapter = new SqlDataAdapter(strCommandText, conn as SqlConnection);
+			adapter.SelectCommand.Transaction = tx as SqlTransaction;
+			return adapter;
 		}
 
 		#endregion
