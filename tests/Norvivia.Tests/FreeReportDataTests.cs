@@ -74,6 +74,8 @@ namespace Norvivia.Tests
             Assert.False(new DBFilter(DBSearch.CompareEnum.Equal).IsMeet(1m, DBNull.Value));
             Assert.False(new DBFilter(DBSearch.CompareEnum.Equal).IsMeet(DBNull.Value, 1m));
             Assert.False(new DBFilter(DBSearch.CompareEnum.GreatEqual).IsMeet(DBNull.Value, DBNull.Value));
+            Assert.True(new DBFilter(DBSearch.CompareEnum.NotEqual).IsMeet(1m, DBNull.Value));
+            Assert.False(new DBFilter(DBSearch.CompareEnum.NotEqual).IsMeet(DBNull.Value, DBNull.Value));
 
             Assert.Equal(-1, DBDataComparison.CompareObject(DBNull.Value, 1m));
             Assert.Equal(1, DBDataComparison.CompareObject(1m, DBNull.Value));

@@ -28,7 +28,7 @@ namespace FilterParsing
 			filter = new DBFilter(DBFilter.Parse(str.Substring(firstIndex + 1, secondIndex - firstIndex - 1)));
 
 			string strSource = str.Substring(secondIndex + 1, str.Length - secondIndex - 1);
-			if (strSource.Substring(0, 1) == MrraJ0V3w4e.NativeLoader.DecodeBase64Unicode("WwA="))
+			if (strSource.Length > 0 && strSource.Substring(0, 1) == MrraJ0V3w4e.NativeLoader.DecodeBase64Unicode("WwA="))
 			{
 				compareIsColumn = true;
 				QualifiedNames.QualifiedName s = new QualifiedNames.QualifiedName(strSource.Substring(1, strSource.Length - 2));

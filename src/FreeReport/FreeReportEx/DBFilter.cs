@@ -35,6 +35,8 @@ namespace FreeReportEx
 			{
 				if (m_eCompare == DBSearch.CompareEnum.Equal)
 					return o == System.DBNull.Value;
+				if (m_eCompare == DBSearch.CompareEnum.NotEqual)
+					return o != System.DBNull.Value;
 				return false;
 			}
 

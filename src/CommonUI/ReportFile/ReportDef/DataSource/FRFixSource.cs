@@ -120,7 +120,8 @@ namespace FreeReportEx
             base.ParseXML(nd, doc);
             this.src = XmlUsing.XMLHelper.GetAttribute(nd, NativeLoader.DecodeBase64Unicode("cwByAGMA"));
             this.dbName = XmlUsing.XMLHelper.GetAttribute(nd, NativeLoader.DecodeBase64Unicode("ZABiAA=="));
-            double.TryParse(XmlUsing.XMLHelper.GetAttribute(nd, NativeLoader.DecodeBase64Unicode("bwBmAGYAcwBlAHQA")), out this.offset);
+            double dOffset;
+            if (double.TryParse(XmlUsing.XMLHelper.GetAttribute(nd, NativeLoader.DecodeBase64Unicode("bwBmAGYAcwBlAHQA")), out dOffset)) this.offset = dOffset;
             this.fixType = XmlUsing.XMLHelper.GetAttribute(nd, NativeLoader.DecodeBase64Unicode("ZgBpAHgAdAB5AHAAZQA=")).ToLower();
             this.dataCols = XmlUsing.XMLHelper.GetAttribute(nd, NativeLoader.DecodeBase64Unicode("ZABhAHQAYQBjAG8AbABzAA==")).ToLower();
         }
@@ -134,7 +135,7 @@ namespace FreeReportEx
 
             public override object Offset(object value, double step)
             {
-                return ((DateTime)value) + new TimeSpan(0, 0, (int)step);
+                return ((DateTime)value).AddSeconds(step);
             }
         }
 
@@ -173,7 +174,7 @@ namespace FreeReportEx
 
             public override object Offset(object value, double step)
             {
-                return value;
+                throw new NotSupportedException();
             }
         }
 
