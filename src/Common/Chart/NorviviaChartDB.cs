@@ -376,14 +376,14 @@ namespace FlowServer
             //获得流程名称
             using (idr = GetFlowNameReader(strID))
             {
-                idr.Read();
+                if (!idr.Read()) return null;
                 flow.SignText = idr["flowsign"].ToString();
                 flow.Name = idr["flowname"].ToString();
             }
             //获得流程附加配置信息
             using (idr = GetFlowCfgReader(strID))
             {
-                idr.Read();
+                if (!idr.Read()) return null;
                 flow.LoadCfgFromSQL(idr);
             }
             //获得结点名称ID及属性
