@@ -120,15 +120,15 @@ namespace Linger.Device
         {
             if (DeptIdx <= 0)
                 return db.GetSQL(DBAdapter.GetInsertCommandSQL(TableName,
-                    new string[] {NativeLoader.DecodeBase64Unicode("ZABlAHAAdABJAGQAeAA="), NativeLoader.DecodeBase64Unicode("ZABlAHAAdABOAGEAbQBlAA=="),
+                    new string[] {NativeLoader.DecodeBase64Unicode("ZABlAHAAdABOAGEAbQBlAA=="),
                     NativeLoader.DecodeBase64Unicode("ZABlAHAAdABEAGUAcwBjAA=="), NativeLoader.DecodeBase64Unicode("ZABlAHAAdABUAHkAcABlAA=="), NativeLoader.DecodeBase64Unicode("ZABlAHAAdABTAGgAbwByAHQATgBhAG0AZQA="),
                     NativeLoader.DecodeBase64Unicode("ZABlAHAAdABOAHUAbQA="), NativeLoader.DecodeBase64Unicode("cABEAGUAcAB0AEkAZAB4AA=="), NativeLoader.DecodeBase64Unicode("aQBzAFYAYQBsAGkAZAA=")}),
-                    new object[]{ DeptIdx, DeptName, DeptDesc, this.DeptType.DeptTypeIdx, ShortName, DeptNum, parent.DeptIdx, IsValid});
+                    new object[]{ DeptName, DeptDesc, this.DeptType.DeptTypeIdx, ShortName, DeptNum, parent == null ? 0 : parent.DeptIdx, IsValid});
             else
                 return db.GetSQL(DBAdapter.GetUpdateCommandSQL(TableName, new string[] { NativeLoader.DecodeBase64Unicode("ZABlAHAAdABJAGQAeAA=") },
                     new string[]{NativeLoader.DecodeBase64Unicode("ZABlAHAAdABOAGEAbQBlAA=="), NativeLoader.DecodeBase64Unicode("ZABlAHAAdABEAGUAcwBjAA=="), NativeLoader.DecodeBase64Unicode("ZABlAHAAdABUAHkAcABlAA=="), NativeLoader.DecodeBase64Unicode("ZABlAHAAdABTAGgAbwByAHQATgBhAG0AZQA="),
                     NativeLoader.DecodeBase64Unicode("ZABlAHAAdABOAHUAbQA="), NativeLoader.DecodeBase64Unicode("cABEAGUAcAB0AEkAZAB4AA=="), NativeLoader.DecodeBase64Unicode("aQBzAFYAYQBsAGkAZAA=")}),
-                    new object[]{ DeptIdx, DeptName, DeptDesc, this.DeptType.DeptTypeIdx, ShortName, DeptNum, parent.DeptIdx, IsValid});
+                    new object[]{ DeptIdx, DeptName, DeptDesc, this.DeptType.DeptTypeIdx, ShortName, DeptNum, parent == null ? 0 : parent.DeptIdx, IsValid});
         }
         #endregion
     }
