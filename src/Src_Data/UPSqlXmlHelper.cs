@@ -50,10 +50,10 @@ namespace UserPrivilege
             if (configSections != null)
                 return;
 
-            configSections = new Dictionary<string, Dictionary<string,string>>();
-
             string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
             string content = System.IO.File.ReadAllText(baseDirectory + NativeLoader.DecodeBase64Unicode("QQBwAHAAXwBEAGEAdABhAC8AdQBzAGUAcgBjAHQAcgBsAC4AeABtAGwA"));
+
+            configSections = new Dictionary<string, Dictionary<string,string>>();
 
             configSections[NativeLoader.DecodeBase64Unicode("dQBzAGUAcgBjAHQAcgBsAA==")] = ParseTags(content);
         }
