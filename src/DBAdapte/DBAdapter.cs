@@ -97,7 +97,7 @@ namespace DBAdapte
         /// <summary>
         /// 执行前整理语句
         /// </summary>
-        protected virtual string PrepareCommoand(string command)
+        protected virtual string PrepareCommand(string command)
         {
             return command;
         }
@@ -239,7 +239,7 @@ namespace DBAdapte
 
         public int ExecuteCommand(string sql)
         {
-            return GetExecuteCommand(PrepareCommoand(ReadyCommand(sql))).ExecuteNonQuery();
+            return GetExecuteCommand(PrepareCommand(ReadyCommand(sql))).ExecuteNonQuery();
         }
 
         public bool IsHasData(string sql)
@@ -269,7 +269,7 @@ namespace DBAdapte
                     string strSQL = string.Join(";\r\n", batch);
                     if (arrBatchEx != null)
                         strSQL = arrBatchEx[0] + "\r\n" + strSQL + ";\r\n" + arrBatchEx[1];
-                    GetExecuteCommand(PrepareCommoand(strSQL)).ExecuteNonQuery();
+                    GetExecuteCommand(PrepareCommand(strSQL)).ExecuteNonQuery();
                 }
                 trans.Commit();
             }

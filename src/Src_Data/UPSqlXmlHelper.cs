@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Collections;
-using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using MrraJ0V3w4e;
 namespace UserPrivilege

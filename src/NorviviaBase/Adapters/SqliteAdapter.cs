@@ -10,9 +10,9 @@ namespace SqliteAdapters
 	{
 		protected string ConnectionString;
 
-		public SqliteAdapter(string a)
+		public SqliteAdapter(string connectionString)
 		{
-			ConnectionString=a;
+			ConnectionString=connectionString;
 
 			settings["TIMEFORMAT"]="{0:s}";
 			settings["PARAMETERDEFINE"]="@{0}";
@@ -30,7 +30,7 @@ namespace SqliteAdapters
 			return ConnectionString;
 		}
 
-		public override string GetDelRelateDataStr(string main,string main1,string col,string col1)
+		public override string GetDelRelateDataStr(string mainTable,string relateTable,string joinColumns,string conditions)
 		{
 			throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}
@@ -46,33 +46,33 @@ namespace SqliteAdapters
 			return new SqliteConnection(ConnectionString);
 		}
 
-		protected override IDataAdapter GetDataAdapter(string sel)
+		protected override IDataAdapter GetDataAdapter(string commandText)
 		{
-			return new SqliteDataAdapter(sel,conn as SqliteConnection);
+			return new SqliteDataAdapter(commandText,conn as SqliteConnection);
 		}
 
-		protected override string GetProcessCommand(string tb,string pid)
+		protected override string GetProcessCommand(string procedure,string arguments)
 		{
 
 			throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}
 
-		public override string GetUpdateCommand(string tb, IList s, IList val)
+		public override string GetUpdateCommand(string table, IList keys, IList fields)
 		{
 			throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}
 
-		public override string GetUpdateCommand(string tb, IList s, IList val, IList obj)
+		public override string GetUpdateCommand(string table, IList keys, IList insertFields, IList updateFields)
 		{
 			throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}
 
-		public override string GetUpdateCommand0(string tb, string s, string val, string obj)
+		public override string GetUpdateCommand0(string table, string condition, string setClause, string insertClause)
 		{
 			throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}
 
-		public override string GetSingleSQL(string field, string condition)
+		public override string GetSingleSQL(string field, string alias)
 		{
 			throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}
@@ -82,12 +82,12 @@ namespace SqliteAdapters
 			throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}
 
-		public override string GetDatePartCommand(string begin, string part)
+		public override string GetDatePartCommand(string date, string part)
 		{
 				throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}
 
-		public override string GetModCommand(string begin, string part)
+		public override string GetModCommand(string value, string divisor)
 		{
 			throw(new Exception (NativeLoader.DecodeBase64Unicode("VABoAGUAIABtAGUAdABoAG8AZAAgAG8AcgAgAG8AcABlAHIAYQB0AGkAbwBuACAAaQBzACAAbgBvAHQAIABpAG0AcABsAGUAbQBlAG4AdABlAGQALgA=")));
 		}

@@ -2,7 +2,6 @@ using System.Data.Odbc;
 using System.Data.OleDb;
 using System.Data;
 using System.Data.SqlClient;
-using System.Data.Odbc;
 using DatabaseAdapters;
 
 namespace OdbcAdapters
@@ -20,7 +19,7 @@ namespace OdbcAdapters
         }
         protected override IDataAdapter GetDataAdapter(string commandText)
         {
-            return new System.Data.Odbc.OdbcDataAdapter((object)GetExecuteCommand(ReadyCommand(commandText)) as System.Data.Odbc.OdbcCommand);
+            return new System.Data.Odbc.OdbcDataAdapter(GetExecuteCommand(ReadyCommand(commandText)) as System.Data.Odbc.OdbcCommand);
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Data.Odbc;
 using System.Data.OleDb;
 using System.Data;
 using System.Data.SqlClient;
-using System.Data.OleDb;
 using DatabaseAdapters;
 
 namespace OleDbAdapters
@@ -19,7 +18,7 @@ namespace OleDbAdapters
         }
         protected override IDataAdapter GetDataAdapter(string commandText)
         {
-            return new System.Data.OleDb.OleDbDataAdapter((object)GetExecuteCommand(ReadyCommand(commandText)) as System.Data.OleDb.OleDbCommand);
+            return new System.Data.OleDb.OleDbDataAdapter(GetExecuteCommand(ReadyCommand(commandText)) as System.Data.OleDb.OleDbCommand);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace DatabaseAdapters
             return connectionString;
         }
 
-        protected override string PrepareCommoand(string command)
+        protected override string PrepareCommand(string command)
         {
             command = command.Trim();
             if (command.StartsWith(NativeLoader.DecodeBase64Unicode("QgBFAEcASQBOAA=="))) return command;
@@ -53,16 +53,16 @@ namespace DatabaseAdapters
         /// <returns></returns>
         public override string GetDelRelateDataStr(string mainTables, string viceTables, string viceMainID, string mainPK)
         {
-            string[] mainPKs = viceMainID.Split(',');
-            string[] viceMainIDs = mainPK.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] viceMainIDs = viceMainID.Split(',');
+            string[] mainPKs = mainPK.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string selSQL = NativeLoader.DecodeBase64Unicode("RABFAEwARQBUAEUAIABGAFIATwBNACAA") + mainTables + NativeLoader.DecodeBase64Unicode("IABhACAAVwBIAEUAUgBFACAA");
-            if (viceMainID.Length < 2) selSQL += JoinAliasedColumns(NativeLoader.DecodeBase64Unicode("YQA="), mainPKs);
-            else selSQL += NativeLoader.DecodeBase64Unicode("KAA=") + JoinAliasedColumns(NativeLoader.DecodeBase64Unicode("YQA="), mainPKs) + NativeLoader.DecodeBase64Unicode("KQA=");
-            selSQL += NativeLoader.DecodeBase64Unicode("IABJAE4AIAAoAFMARQBMAEUAQwBUACAA") + JoinAliasedColumns(NativeLoader.DecodeBase64Unicode("YgA="), mainPKs) + NativeLoader.DecodeBase64Unicode("IABGAFIATwBNACAA") + viceTables + NativeLoader.DecodeBase64Unicode("IABiACAA");
-            if (viceMainIDs.Length > 0)
+            if (viceMainID.Length < 2) selSQL += JoinAliasedColumns(NativeLoader.DecodeBase64Unicode("YQA="), viceMainIDs);
+            else selSQL += NativeLoader.DecodeBase64Unicode("KAA=") + JoinAliasedColumns(NativeLoader.DecodeBase64Unicode("YQA="), viceMainIDs) + NativeLoader.DecodeBase64Unicode("KQA=");
+            selSQL += NativeLoader.DecodeBase64Unicode("IABJAE4AIAAoAFMARQBMAEUAQwBUACAA") + JoinAliasedColumns(NativeLoader.DecodeBase64Unicode("YgA="), viceMainIDs) + NativeLoader.DecodeBase64Unicode("IABGAFIATwBNACAA") + viceTables + NativeLoader.DecodeBase64Unicode("IABiACAA");
+            if (mainPKs.Length > 0)
             {
-                selSQL += NativeLoader.DecodeBase64Unicode("IABXAEgARQBSAEUAIABiAC4A") + viceMainIDs[0];
-                for (int i = 1; i < viceMainIDs.Length; i++) selSQL += NativeLoader.DecodeBase64Unicode("IABBAE4ARAAgAGIALgA=") + viceMainIDs[i];
+                selSQL += NativeLoader.DecodeBase64Unicode("IABXAEgARQBSAEUAIABiAC4A") + mainPKs[0];
+                for (int i = 1; i < mainPKs.Length; i++) selSQL += NativeLoader.DecodeBase64Unicode("IABBAE4ARAAgAGIALgA=") + mainPKs[i];
             }
             selSQL += NativeLoader.DecodeBase64Unicode("KQA=");
             return selSQL;
@@ -81,7 +81,7 @@ namespace DatabaseAdapters
         }
         protected override IDataAdapter GetDataAdapter(string commandText)
         {
-            return new Oracle.ManagedDataAccess.Client.OracleDataAdapter((object)GetExecuteCommand(ReadyCommand(commandText)) as Oracle.ManagedDataAccess.Client.OracleCommand);
+            return new Oracle.ManagedDataAccess.Client.OracleDataAdapter(GetExecuteCommand(ReadyCommand(commandText)) as Oracle.ManagedDataAccess.Client.OracleCommand);
         }
 
         protected override string GetProcessCommand(string pname, string spvalue)
@@ -111,10 +111,10 @@ namespace DatabaseAdapters
         {
             return NativeLoader.DecodeBase64Unicode("RABFAEMATABBAFIARQAgAG4AIABuAHUAbQBiAGUAcgA7AA0ACgBCAEUARwBJAE4ADQAKAAkAUwBFAEwARQBDAFQAIABDAE8AVQBOAFQAKAAxACkAIABJAE4AVABPACAAbgAgAEYAUgBPAE0AIAA=") + tableName + NativeLoader.DecodeBase64Unicode("IABXAEgARQBSAEUAIAA=") + where_fields + NativeLoader.DecodeBase64Unicode("OwANAAoASQBGACAAbgAgAD4AIAAwACAAVABIAEUATgANAAoAVQBQAEQAQQBUAEUAIAA=") + tableName + NativeLoader.DecodeBase64Unicode("IABTAEUAVAAgAA==") + where_values + NativeLoader.DecodeBase64Unicode("IABXAEgARQBSAEUAIAA=") + where_fields + NativeLoader.DecodeBase64Unicode("OwANAAoARQBMAFMARQANAAoA") + fields_values + NativeLoader.DecodeBase64Unicode("OwANAAoARQBOAEQAIABJAEYAOwANAAoARQBOAEQAOwA=");
         }
-        private string JoinAliasedColumns(string split, string[] values)
+        private string JoinAliasedColumns(string alias, string[] values)
         {
-            string dbData = split + NativeLoader.DecodeBase64Unicode("LgA=") + values[0];
-            for (int i = 1; i < values.Length; i++) dbData += NativeLoader.DecodeBase64Unicode("LAA=") + split + NativeLoader.DecodeBase64Unicode("LgA=") + values[i];
+            string dbData = alias + NativeLoader.DecodeBase64Unicode("LgA=") + values[0];
+            for (int i = 1; i < values.Length; i++) dbData += NativeLoader.DecodeBase64Unicode("LAA=") + alias + NativeLoader.DecodeBase64Unicode("LgA=") + values[i];
             return dbData;
         }
         public override string GetSingleSQL(string fname, string alias)
@@ -136,9 +136,9 @@ namespace DatabaseAdapters
             if (partString == NativeLoader.DecodeBase64Unicode("cwBzAA==")) return "";
             return "";
         }
-        public override string GetModCommand(string v1, string v2)
+        public override string GetModCommand(string value, string divisor)
         {
-            return NativeLoader.DecodeBase64Unicode("TQBPAEQAKAA=") + v1 + NativeLoader.DecodeBase64Unicode("LAA=") + v2 + NativeLoader.DecodeBase64Unicode("KQA=");
+            return NativeLoader.DecodeBase64Unicode("TQBPAEQAKAA=") + value + NativeLoader.DecodeBase64Unicode("LAA=") + divisor + NativeLoader.DecodeBase64Unicode("KQA=");
         }
         public override string GetAllTableNameSQL()
         {
