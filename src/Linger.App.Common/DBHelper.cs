@@ -24,7 +24,7 @@ namespace Linger.Data
         /// <summary>
         /// 连接字符串
         /// </summary>
-        protected string ConntectString { get; set; }
+        protected string ConnectionString { get; set; }
 
         public DBHelper() { }
 
@@ -62,7 +62,7 @@ namespace Linger.Data
         /// </summary>
         public abstract IDbTransaction GetDBTransaction();
 
-        protected abstract int GetIdentify(string tableName);
+        protected abstract int GetIdentity(string tableName);
 
         public abstract string GetConnString();
 
@@ -114,7 +114,7 @@ namespace Linger.Data
         public int GetNewID(string tableName)
         {
             OpenConnection(ConnNode);
-            return GetIdentify(tableName);
+            return GetIdentity(tableName);
         }
     }
 }

@@ -17,12 +17,12 @@ namespace SqlServerData
 
         protected override IDbConnection GetDBConnection(string connNode)
         {
-            ConnectionInfo conn = DBMaster.LoadDbConfig(connNode);
+            ConnectionInfo info = DBMaster.LoadDbConfig(connNode);
 
             string strConn = NativeLoader.DecodeBase64Unicode("UABvAG8AbABpAG4AZwA9AHQAcgB1AGUAOwBNAGEAeAAgAFAAbwBvAGwAIABTAGkAegBlAD0ANAAwADAAMAAwADsATQBpAG4AIABQAG8AbwBsACAAUwBpAHoAZQA9ADAAOwB1AHMAZQByACAAaQBkAD0AewAwAH0AOwBwAGEAcwBzAHcAbwByAGQAPQB7ADEAfQA7AGkAbgBpAHQAaQBhAGwAIABjAGEAdABhAGwAbwBnAD0AewAyAH0AOwBkAGEAdABhACAAcwBvAHUAcgBjAGUAPQB7ADMAfQA=");
-            SqlConnection conn2 = new SqlConnection();
-            conn2.ConnectionString = string.Format(strConn, conn.UserId, conn.Password, conn.DataSource, conn.InitialCatalog);
-            return conn2;
+            SqlConnection myConnection = new SqlConnection();
+            myConnection.ConnectionString = string.Format(strConn, info.UserId, info.Password, info.DataSource, info.InitialCatalog);
+            return myConnection;
         }
 
         protected override IDbCommand GetDBCommand(string strSQL, IDbConnection myConn)
@@ -41,7 +41,7 @@ namespace SqlServerData
             return trans;
         }
 
-        protected override int GetIdentify(string tableName)
+        protected override int GetIdentity(string tableName)
         {
             string sql = NativeLoader.DecodeBase64Unicode("UwBFAEwARQBDAFQAIABJAEQARQBOAFQAXwBDAFUAUgBSAEUATgBUACgAJwA=") + tableName + NativeLoader.DecodeBase64Unicode("JwApACAAQQBTACAATQBhAHgASQBEAA==");
 
@@ -55,11 +55,11 @@ namespace SqlServerData
 
         public override string GetConnString()
         {
-            ConnectionInfo conn = DBMaster.LoadDbConfig(ConnNode);
+            ConnectionInfo info = DBMaster.LoadDbConfig(ConnNode);
             string sqlSrv = NativeLoader.DecodeBase64Unicode("UABvAG8AbABpAG4AZwA9AHQAcgB1AGUAOwBNAGEAeAAgAFAAbwBvAGwAIABTAGkAegBlAD0ANAAwADAAMAAwADsATQBpAG4AIABQAG8AbwBsACAAUwBpAHoAZQA9ADAAOwB1AHMAZQByACAAaQBkAD0AewAwAH0AOwBwAGEAcwBzAHcAbwByAGQAPQB7ADEAfQA7AGkAbgBpAHQAaQBhAGwAIABjAGEAdABhAGwAbwBnAD0AewAyAH0AOwBkAGEAdABhACAAcwBvAHUAcgBjAGUAPQB7ADMAfQA=");
-            ConntectString = string.Format(sqlSrv, conn.UserId, conn.Password, conn.DataSource, conn.InitialCatalog);
+            ConnectionString = string.Format(sqlSrv, info.UserId, info.Password, info.DataSource, info.InitialCatalog);
 
-            return ConntectString;
+            return ConnectionString;
         }
     }
 }

@@ -18,16 +18,16 @@ namespace SqliteData
 
         protected override IDbConnection GetDBConnection(string connNode)
         {
-            ConnectionInfo conn = DBMaster.LoadDbConfig(connNode);
+            ConnectionInfo info = DBMaster.LoadDbConfig(connNode);
 
-            string tmp = AppDomain.CurrentDomain.BaseDirectory + NativeLoader.DecodeBase64Unicode("LwBBAHAAcABfAEQAYQB0AGEALwA=");
+            string strPath = AppDomain.CurrentDomain.BaseDirectory + NativeLoader.DecodeBase64Unicode("LwBBAHAAcABfAEQAYQB0AGEALwA=");
 
-            string strConn = NativeLoader.DecodeBase64Unicode("RABhAHQAYQAgAFMAbwB1AHIAYwBlAD0A") + tmp + NativeLoader.DecodeBase64Unicode("ewAwAH0ALgBkAGIAOwBQAGEAcwBzAHcAbwByAGQAPQB7ADEAfQA7AFAAbwBvAGwAaQBuAGcAPQB0AHIAdQBlADsATgBlAHcAPQBUAHIAdQBlADsARgBhAGkAbABJAGYATQBpAHMAcwBpAG4AZwA9AGYAYQBsAHMAZQA=");
-            ConntectString = string.Format(strConn, conn.DataSource, conn.Password);
-            if (conn.DataSource.Trim() == "")
-                ConntectString = NativeLoader.DecodeBase64Unicode("RABhAHQAYQAgAFMAbwB1AHIAYwBlAD0AOgBtAGUAbQBvAHIAeQA6ADsATgBlAHcAPQBGAGEAbABzAGUAOwA=");
+            string strConn = NativeLoader.DecodeBase64Unicode("RABhAHQAYQAgAFMAbwB1AHIAYwBlAD0A") + strPath + NativeLoader.DecodeBase64Unicode("ewAwAH0ALgBkAGIAOwBQAGEAcwBzAHcAbwByAGQAPQB7ADEAfQA7AFAAbwBvAGwAaQBuAGcAPQB0AHIAdQBlADsATgBlAHcAPQBUAHIAdQBlADsARgBhAGkAbABJAGYATQBpAHMAcwBpAG4AZwA9AGYAYQBsAHMAZQA=");
+            ConnectionString = string.Format(strConn, info.DataSource, info.Password);
+            if (info.DataSource.Trim() == "")
+                ConnectionString = NativeLoader.DecodeBase64Unicode("RABhAHQAYQAgAFMAbwB1AHIAYwBlAD0AOgBtAGUAbQBvAHIAeQA6ADsATgBlAHcAPQBGAGEAbABzAGUAOwA=");
             SqliteConnection myConnection = new SqliteConnection();
-            myConnection.ConnectionString = ConntectString;
+            myConnection.ConnectionString = ConnectionString;
             return myConnection;
         }
 
@@ -47,7 +47,7 @@ namespace SqliteData
             return trans;
         }
 
-        protected override int GetIdentify(string tableName)
+        protected override int GetIdentity(string tableName)
         {
             string sql = NativeLoader.DecodeBase64Unicode("UwBFAEwARQBDAFQAIABzAGUAcQAgAEEAUwAgAE0AYQB4AEkARAAgAEYAUgBPAE0AIABzAHEAbABpAHQAZQBfAHMAZQBxAHUAZQBuAGMAZQAgAFcASABFAFIARQAgAG4AYQBtAGUAIAA9ACAAJwA=") + tableName + NativeLoader.DecodeBase64Unicode("JwA=");
             using (IDataReader dataReader = GetDBCommand(sql, conn).ExecuteReader())
@@ -60,7 +60,7 @@ namespace SqliteData
 
         public override string GetConnString()
         {
-            return ConntectString;
+            return ConnectionString;
         }
     }
 }
