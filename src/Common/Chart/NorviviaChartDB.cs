@@ -205,34 +205,34 @@ namespace FlowServer
         {
             return ToTbString(bInsert, "tbAction", ACTION_FIELDS, Action.lstExtraFields ,new int[] { 0, 1 });
         }
-        private static string ToTbString(bool bInsert, string Fields, System.Collections.Generic.IList<string> fi, IList<string> lstExtraFields, params int[] exceptIndex)
+        private static string ToTbString(bool bInsert, string strTable, System.Collections.Generic.IList<string> lstFields, IList<string> lstExtraFields, params int[] exceptIndex)
         {
-            System.Collections.Generic.IList<string> ea = null;
+            System.Collections.Generic.IList<string> lstAll = null;
 
             if (lstExtraFields != null)
             {
                 //不能直接用addrange,防止修改extrafields导致产生随机影响
                 List<string> temp = new List<string>();
 
-                temp.AddRange(fi);
+                temp.AddRange(lstFields);
                 temp.AddRange(lstExtraFields);
-                ea = temp;
+                lstAll = temp;
             }
             else
             {
-                ea = fi;
+                lstAll = lstFields;
             }
 
-            return ToTbString(bInsert, Fields, ea, exceptIndex);
+            return ToTbString(bInsert, strTable, lstAll, exceptIndex);
         }
         /// <summary>
         /// 生成插入数据库表定义字符串，如果为非插入，则为更新。
         /// </summary>
-        private static string ToTbString(bool bInsert, string Fields, System.Collections.Generic.IList<string> fi, params int[] exceptIndex)
+        private static string ToTbString(bool bInsert, string strTable, System.Collections.Generic.IList<string> lstFields, params int[] exceptIndex)
         {
-            System.Collections.Generic.List<string> fw = new System.Collections.Generic.List<string>();
-            System.Collections.Generic.List<string> fi2 = new System.Collections.Generic.List<string>();
-            for (int i = 0; i < fi.Count; i++)
+            System.Collections.Generic.List<string> lstSet = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> lstWhere = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < lstFields.Count; i++)
             {
                 bool bExcept = false;
                 foreach (int j in exceptIndex)
@@ -244,22 +244,22 @@ namespace FlowServer
                     }
                 }
 
-                string sItem = fi[i] + "={" + i.ToString() + "}";
+                string sItem = lstFields[i] + "={" + i.ToString() + "}";
                 if (bExcept)
-                    fi2.Add(sItem);
+                    lstWhere.Add(sItem);
                 else
-                    fw.Add(sItem);
+                    lstSet.Add(sItem);
             }
             if (bInsert)
             {
-                string[] values = new string[fi.Count];
-                for (int i = 0; i < fi.Count; i++)
+                string[] values = new string[lstFields.Count];
+                for (int i = 0; i < lstFields.Count; i++)
                     values[i] = "{" + i.ToString() + "}";
-                return "INSERT INTO " + Fields + " (" + GudUsing.StringHelper.LinkArray(fi, ",") + ") VALUES (" + GudUsing.StringHelper.LinkArray(values, ",") + ")";
+                return "INSERT INTO " + strTable + " (" + GudUsing.StringHelper.LinkArray(lstFields, ",") + ") VALUES (" + GudUsing.StringHelper.LinkArray(values, ",") + ")";
             }
             else
             {
-                return "UPDATE " + Fields + " SET " + GudUsing.StringHelper.LinkArray(fw, ",") + " WHERE " + GudUsing.StringHelper.LinkArray(fi2, " AND ");
+                return "UPDATE " + strTable + " SET " + GudUsing.StringHelper.LinkArray(lstSet, ",") + " WHERE " + GudUsing.StringHelper.LinkArray(lstWhere, " AND ");
             }
         }
         #endregion
@@ -487,9 +487,9 @@ namespace FlowServer
 
 
         /// <summary>
-        /// 保存节点成为新的节点
+        /// 保存节点的处理权限
         /// </summary>
-        private void SaveNodeAsNew(System.Collections.Generic.List<string> lstSQL, string strFlowID, Node n)
+        private void SaveNodePriv(System.Collections.Generic.List<string> lstSQL, string strFlowID, Node n)
         {
             //获取涉及当前检查节点
             System.Collections.ArrayList privlist = n.GetPrivList();
@@ -516,7 +516,7 @@ namespace FlowServer
             Execute(lstSQL, n.FormatString(DefaulttbNode(true), strFlowID));
             Execute(lstSQL, n.FormatFlowString(MaketbNode(true, n.GetNodeType()), strFlowID));
 
-            SaveNodeAsNew(lstSQL, strFlowID, n);
+            SaveNodePriv(lstSQL, strFlowID, n);
         }
         /// <summary>
         /// 保存作为原来存在的节点
@@ -526,7 +526,7 @@ namespace FlowServer
             Execute(lstSQL, n.FormatString(DefaulttbNode(false), strFlowID));
             Execute(lstSQL, n.FormatFlowString(MaketbNode(false, n.GetNodeType()), strFlowID));
 
-            SaveNodeAsNew(lstSQL, strFlowID, n);
+            SaveNodePriv(lstSQL, strFlowID, n);
         }
 
         /// <summary>
