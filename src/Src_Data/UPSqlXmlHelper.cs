@@ -74,9 +74,9 @@ namespace UserPrivilege
         {
             Dictionary<string, string> dict = new Dictionary<string,string>();
             string content = RemoveCommentLines(str);
-            string tagName = null, tagContent = null, st2 = null;
+            string tagName = null, tagContent = null, rest = null;
             content = content.TrimStart();
-            if (TryParseTag(content,ref tagName, ref tagContent, ref st2))
+            if (TryParseTag(content,ref tagName, ref tagContent, ref rest))
             {
                 content = tagContent;
                 while (true)
@@ -84,10 +84,10 @@ namespace UserPrivilege
                     content = content.TrimStart();
                     if (content.Length == 0)
                         break;
-                    if (!TryParseTag(content, ref tagName, ref tagContent, ref st2))
+                    if (!TryParseTag(content, ref tagName, ref tagContent, ref rest))
                         return null;
                     dict.Add(tagName, ConvertFormatPlaceholders(tagContent.Trim(new char[]{'"'})));
-                    content = st2;
+                    content = rest;
                 }
             }
             return dict;

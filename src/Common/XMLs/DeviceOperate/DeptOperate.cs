@@ -28,8 +28,8 @@ namespace Linger.Device
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                Dept device = new Dept();
-                lstDept.Add(device);
+                Dept dept = new Dept();
+                lstDept.Add(dept);
             }
             return lstDept;
         }
@@ -69,13 +69,13 @@ namespace Linger.Device
             DataSet ds = db.ExecuteDataSet(strSql);
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                Dept device = new Dept();
-                device.DeptIdx = int.Parse(dr[NativeLoader.DecodeBase64Unicode("RABlAHAAdABJAGQAeAA=")].ToString());
-                device.DeptName = dr[NativeLoader.DecodeBase64Unicode("RABlAHAAdABOAGEAbQBlAA==")].ToString();
-                device.DeptDesc = dr[NativeLoader.DecodeBase64Unicode("RABlAHAAdABEAGUAcwBjAA==")].ToString();
-                device.ShortName = dr[NativeLoader.DecodeBase64Unicode("RABlAHAAdABTAGgAbwByAHQATgBhAG0AZQA=")].ToString();
-                device.DeptType.DeptTypeIdx = int.Parse(dr[NativeLoader.DecodeBase64Unicode("ZABlAHAAdAB0AHkAcABlAA==")].ToString());
-                lstDept.Add(device);
+                Dept dept = new Dept();
+                dept.DeptIdx = int.Parse(dr[NativeLoader.DecodeBase64Unicode("RABlAHAAdABJAGQAeAA=")].ToString());
+                dept.DeptName = dr[NativeLoader.DecodeBase64Unicode("RABlAHAAdABOAGEAbQBlAA==")].ToString();
+                dept.DeptDesc = dr[NativeLoader.DecodeBase64Unicode("RABlAHAAdABEAGUAcwBjAA==")].ToString();
+                dept.ShortName = dr[NativeLoader.DecodeBase64Unicode("RABlAHAAdABTAGgAbwByAHQATgBhAG0AZQA=")].ToString();
+                dept.DeptType.DeptTypeIdx = int.Parse(dr[NativeLoader.DecodeBase64Unicode("ZABlAHAAdAB0AHkAcABlAA==")].ToString());
+                lstDept.Add(dept);
             }
             return lstDept;
         }

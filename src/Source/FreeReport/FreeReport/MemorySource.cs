@@ -11,7 +11,7 @@ namespace FreeReport
 	{
 		IList m_sources = null;
 		string m_strSQL = "";
-		DBAdapte.DBAdapter m_m_dba = null;
+		DBAdapte.DBAdapter m_dba = null;
 
 		public MemorySource(string strName, string strSQL, IList sources)
 			: base(strName)
@@ -21,22 +21,22 @@ namespace FreeReport
 		}
 		public void SetMemoryDB(DBAdapte.DBAdapter dba)
 		{
-			m_m_dba = dba;
+			m_dba = dba;
 		}
 
 		protected override ReportData InnerGetData()
 		{
 			foreach (ReportSource src in m_sources)
 			{
-				if (!IsSourceExist(m_m_dba, src.Name))
+				if (!IsSourceExist(m_dba, src.Name))
 				{
 					ReportData data = src.GetData();
-					CreateMemoryTable(src.Name, m_m_dba, data);
-					FillMemoryTable(src.Name, m_m_dba, data);
+					CreateMemoryTable(src.Name, m_dba, data);
+					FillMemoryTable(src.Name, m_dba, data);
 				}
 			}
 
-			using (IDataReader reader = m_m_dba.ExecuteReader(m_strSQL))
+			using (IDataReader reader = m_dba.ExecuteReader(m_strSQL))
 			{
 				ReportData data = new ReportData();
 				data.ReadFrom(reader, Name);

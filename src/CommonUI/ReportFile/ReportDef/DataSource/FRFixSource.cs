@@ -37,8 +37,8 @@ namespace FreeReportEx
             }
             object first;
             object last;
-            FRCondition oBj = doc.GetObject(NativeLoader.DecodeBase64Unicode("YwBvAG4AZABpAHQAaQBvAG4A"), this.src) as FRCondition;
-            if (oBj == null)
+            FRCondition condition = doc.GetObject(NativeLoader.DecodeBase64Unicode("YwBvAG4AZABpAHQAaQBvAG4A"), this.src) as FRCondition;
+            if (condition == null)
             {
                 string[] strArray = this.src.Split(new char[] { '@' });
                 if (strArray.Length != 2)
@@ -62,24 +62,24 @@ namespace FreeReportEx
                 {
                     if (this.fixType == NativeLoader.DecodeBase64Unicode("ZABhAHQAYQA="))
                     {
-                        List<List<object>> conditionContent = oBj.GetConditionContent(0) as List<List<object>>;
+                        List<List<object>> conditionContent = condition.GetConditionContent(0) as List<List<object>>;
                         if (conditionContent != null)
                         {
                             list = conditionContent;
                         }
                         return list;
                     }
-                    for (int i = 0; i < oBj.GetContentCount(); i++)
+                    for (int i = 0; i < condition.GetContentCount(); i++)
                     {
                         List<object> row = new List<object>();
                         row.Add(list.Count);
-                        row.Add(oBj.GetConditionContent(i));
+                        row.Add(condition.GetConditionContent(i));
                         list.Add(row);
                     }
                     return list;
                 }
-                first = oBj.GetConditionContent(0);
-                last = oBj.GetConditionContent(1);
+                first = condition.GetConditionContent(0);
+                last = condition.GetConditionContent(1);
             }
             for (object value = first; handler.Compare(value, last) < 0; value = handler.Offset(value, this.offset))
             {
@@ -189,8 +189,8 @@ namespace FreeReportEx
                 return (left as IComparable).CompareTo(right);
             }
 
-            public abstract object Parse(string p0);
-            public abstract object Offset(object p0, double p1);
+            public abstract object Parse(string text);
+            public abstract object Offset(object value, double step);
         }
     }
 }

@@ -35,11 +35,11 @@ namespace FreeReportEx
             {
                 func(db, doc);
             }
-            foreach (FRCondition condition2 in conditions)
+            foreach (FRCondition condition in conditions)
             {
-                if (condition2.GetFilterType() == FRCondition.eFilterType.eVirtual)
+                if (condition.GetFilterType() == FRCondition.eFilterType.eVirtual)
                 {
-                    condition2.Update(db, doc, get, true);
+                    condition.Update(db, doc, get, true);
                 }
             }
         }
