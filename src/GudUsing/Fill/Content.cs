@@ -340,7 +340,7 @@ namespace GudUsing.Fill{
 				}
 				addnlineTotal=addnline;
 				if(myrect.c1!=myrect.c0){
-					addnlineTotal = (int)Math.Floor((float)(addnline/(myrect.c1-myrect.c0+1)));
+					addnlineTotal = addnline/(myrect.c1-myrect.c0+1);
 					if(addnlineTotal*(myrect.c1-myrect.c0+1)!=addnline)
 						addnlineTotal++;
 				}
@@ -377,7 +377,7 @@ namespace GudUsing.Fill{
 				}
 				addnlineTotal = addnline;
 				if(insert_groups>1){
-					addnlineTotal = (int)Math.Floor((float)(addnline/insert_groups));
+					addnlineTotal = addnline/insert_groups;
 					if(addnlineTotal*insert_groups<addnline){addnlineTotal++;}
 				}
 				addnlineTotal*=(which_match<0?field.getLastRect():field._rects[which_match]).rm ;
@@ -409,7 +409,7 @@ namespace GudUsing.Fill{
 			if(field.isInsertByWhole())insert_groups=field._rects.length;
 			int addnlineTotal = addnline;
 			if(insert_groups>1){
-				addnlineTotal = (int)Math.Floor((float)(addnline/insert_groups));
+				addnlineTotal = addnline/insert_groups;
 				if(addnlineTotal*insert_groups<addnline)addnlineTotal++;
 			}
 			addnlineTotal*=(which_match<0?field.getLastRect():field._rects[which_match]).cm ;
@@ -518,7 +518,7 @@ namespace GudUsing.Fill{
 
 		public Template fillCell(Filler fillobj,Template template,bool loadPage) {
 			bool defaultempty=false;
-			if((Object)template==null) {
+			if(template==null) {
 				template = this.loadTemplate(fillobj);
 				defaultempty=true;
 			} else {
@@ -533,19 +533,19 @@ namespace GudUsing.Fill{
             for(int j=0;j<template.getFieldCount();j++){
                 this._fmtValueBreakLines(template.field(j) , fillobj , sc1, 1, s) ;
             }
-			JsObject<Field> mygroup,seccondgroup;
-			mygroup = JsObject<Field>.Array();
-			seccondgroup = JsObject<Field>.Array();
+			JsObject<Field> blocks,singles;
+			blocks = JsObject<Field>.Array();
+			singles = JsObject<Field>.Array();
 
-			this.formatTags(template,mygroup,seccondgroup);
-			_fmtValues(seccondgroup,fillobj,template,s);	//处理不在block中的group
+			this.formatTags(template,blocks,singles);
+			_fmtValues(singles,fillobj,template,s);	//处理不在block中的group
 
 			if(loadPage) {
 				this.PreparePage(template,fillobj,s);	//处理pagebreak
 			}
 
-			for(int i=0;i<mygroup.length;i++)
-				_multiSeries(mygroup.At(i).At(0),mygroup.At(i).At(1),fillobj,template,s,sc1);
+			for(int i=0;i<blocks.length;i++)
+				_multiSeries(blocks.At(i).At(0),blocks.At(i).At(1),fillobj,template,s,sc1);
 			fillobj.dealWithFields(this,template,s);
 
 			for(int i=0;i<template.getFieldCount();i++) {

@@ -98,9 +98,7 @@ void CreateMemoryTable(string strName, DBAdapte.DBAdapter dbA, ReportData data)
 
 				}
 
-				string tmp_strSQL = string.Format(System.Globalization.CultureInfo.InvariantCulture, strSQL, tmp_vals);
-
-				dbA.ExecuteCommand(tmp_strSQL);
+				dbA.ExecuteCommand(string.Format(System.Globalization.CultureInfo.InvariantCulture, strSQL, tmp_vals));
 				
 			}
 		}

@@ -197,10 +197,7 @@ namespace DBAdapte
         public static AuditLog New(DateTime tm, string user, string usernum, string type, string ip, AuditLogLevelEnum lvl, 
             string content, string data, AuditResultEnum result, AuditExceptLevelEnum e)
         {
-            AuditLog log = new AuditLog(tm, user, usernum, type, ip, lvl, content, data, result, e);
-
-
-            return log;
+            return new AuditLog(tm, user, usernum, type, ip, lvl, content, data, result, e);
 
         }
 
@@ -231,7 +228,7 @@ namespace DBAdapte
             }
             LoginUserInfo loginfo = GetLoginUserinfo();
             return new AuditLog(DateTime.Now, loginfo.User, loginfo.UserNum, type, loginfo.IP
-                , AuditLogLevelEnum.eSystem, content, string.Empty, (AuditResultEnum)(bSuccess ? 1 : 0), AuditExceptLevelEnum.eNone);
+                , AuditLogLevelEnum.eSystem, content, string.Empty, bSuccess ? AuditResultEnum.eSuccess : AuditResultEnum.eFail, AuditExceptLevelEnum.eNone);
         }
 
         /// <summary>
@@ -260,7 +257,7 @@ namespace DBAdapte
             }
             LoginUserInfo loginfo = GetLoginUserinfo();
             return new AuditLog(DateTime.Now, loginfo.User, loginfo.UserNum, type, loginfo.IP
-                , AuditLogLevelEnum.eBusiness, content, string.Empty, (AuditResultEnum)(bSuccess ? 1 : 0), AuditExceptLevelEnum.eNone);
+                , AuditLogLevelEnum.eBusiness, content, string.Empty, bSuccess ? AuditResultEnum.eSuccess : AuditResultEnum.eFail, AuditExceptLevelEnum.eNone);
         }
     }
 }

@@ -6,11 +6,11 @@ using System.Drawing;
 
 public class DataBlockPaint : PointWebPaint
 {
-    private List<IList> dc = new List<IList>();
+    private List<IList> lstLabelBlock = new List<IList>();
 
     public List<IList> LabelBlock
     {
-        get { return dc; }
+        get { return lstLabelBlock; }
     }
 
     private int GetPointCount(int in_nBlockIndex)
@@ -19,7 +19,7 @@ public class DataBlockPaint : PointWebPaint
 
         for (int i = 0; i < in_nBlockIndex; i++)
         {
-            nPointCount += dc[i].Count;
+            nPointCount += lstLabelBlock[i].Count;
         }
 
         return nPointCount;
@@ -52,13 +52,13 @@ public class DataBlockPaint : PointWebPaint
 
         pgwb.PeGrid.Configure.AutoMinMaxPadding = 1;
 
-        for (int i = 0; i < dc.Count; i++)
+        for (int i = 0; i < lstLabelBlock.Count; i++)
         {
-            pgwb.PeGrid.MultiAxesSubsets[i] = (dc[i].Count);
-            pgwb.PeGrid.MultiAxesProportions[i] = 1 / (dc.Count + 0.0f);
+            pgwb.PeGrid.MultiAxesSubsets[i] = (lstLabelBlock[i].Count);
+            pgwb.PeGrid.MultiAxesProportions[i] = 1 / (lstLabelBlock.Count + 0.0f);
         }
         pgwb.PeGrid.MultiAxesSubsets[0]++;
-        pgwb.PeData.Subsets = GetPointCount(dc.Count) + 1;
+        pgwb.PeData.Subsets = GetPointCount(lstLabelBlock.Count) + 1;
         pgwb.PeData.UsingXDataii = true;
         pgwb.PeData.Y[0, -1] = 0f;
         pgwb.PeData.Xii[0, -1] = 0;
@@ -74,7 +74,7 @@ public class DataBlockPaint : PointWebPaint
         pgwb.PeLegend.Show = false;
 
         int nCount = 0;
-        foreach (IList nl in dc)
+        foreach (IList nl in lstLabelBlock)
         {
             for (int j = 0; j < nl.Count; j++)
             {
@@ -96,13 +96,13 @@ public class DataBlockPaint : PointWebPaint
 
     protected override void DrawChart()
     {
-        for (int i = 0; i < dc.Count; i++)
+        for (int i = 0; i < lstLabelBlock.Count; i++)
         {
             FormatYAxis(i);
             AddLabel(i, (GraphTALocation)(100 + i));
         }
 
-        for (int i = 0; i < GetPointCount(dc.Count); i++)
+        for (int i = 0; i < GetPointCount(lstLabelBlock.Count); i++)
         {
             for (int j = 0; j < nPoints; j++)
                 pgwb.PeData.Y[i + 1, j] = (float)pgwb.PeData.NullDataValue;
@@ -120,7 +120,7 @@ public class DataBlockPaint : PointWebPaint
 
     private void AddLabel(int nSection, GraphTALocation location)
     {
-        int nPoint = dc[nSection].Count;
+        int nPoint = lstLabelBlock[nSection].Count;
         int nIndex = GetPointCount(nSection);
 
         pgwb.PeAnnotation.Table.Working = nSection;
@@ -134,7 +134,7 @@ public class DataBlockPaint : PointWebPaint
         pgwb.PeAnnotation.Table.Color[0, 0] = Color.White;
         for (int i = 0; i < nPoint; i++)
         {
-            pgwb.PeAnnotation.Table.Text[0, 2 * i + 1] = dc[nSection][i].ToString() + "";
+            pgwb.PeAnnotation.Table.Text[0, 2 * i + 1] = lstLabelBlock[nSection][i].ToString();
             pgwb.PeAnnotation.Table.Text[0, 2 * i + 2] = "	";
             pgwb.PeAnnotation.Table.Color[0, 2 * i + 1] = pgwb.PeColor.SubsetColors[nIndex + i + 1];
             pgwb.PeAnnotation.Table.Color[0, 2 * i + 2] = pgwb.PeColor.SubsetColors[nIndex + i + 1];
