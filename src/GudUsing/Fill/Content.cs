@@ -330,7 +330,7 @@ namespace GudUsing.Fill{
 			
 			//插入足够的行
 			int addnlineTotal=0;
-			int addnlineByGroup=0;
+			int height=0;
 			if(field.isVGroup()){
 				Rect myrect = field._rects[my_which_match];
 				int tr0 = myrect.r0,tr1 = myrect.r1;
@@ -347,9 +347,9 @@ namespace GudUsing.Fill{
 				tr1++;
 				fillobj.insertRow(tr1,  addnlineTotal*arr_fields.length, s);
 				for(int g=0;g<arr_fields.length;g++){
-					addnlineByGroup = fillobj.getRowHeight(arr_fields[g]._rects[my_which_match].r0 , s);
+					height = fillobj.getRowHeight(arr_fields[g]._rects[my_which_match].r0 , s);
 					for(int j=0;j<addnlineTotal;j++){
-						fillobj.setRowHeight(addnlineByGroup, tr1+j*arr_fields.length+g, s);
+						fillobj.setRowHeight(height, tr1+j*arr_fields.length+g, s);
 					}
 				}
 				if(myrect.c0 > 1) {			//多个字段的偏移
@@ -357,9 +357,9 @@ namespace GudUsing.Fill{
 						fillobj.copy(s,1, tr0, myrect.c0-1, tr1-1, 1 ,tr1+j*arr_fields.length) ;
 					}
 				}
-				addnlineByGroup = fillobj.getRowHeight(myrect.r0 , s);
+				height = fillobj.getRowHeight(myrect.r0 , s);
 				for (int i = tr1; i < tr1 + addnlineTotal; i += myrect.rm) {
-				    fillobj.setRowHeight(addnlineByGroup, i, s);
+				    fillobj.setRowHeight(height, i, s);
 				    fillobj.addFormula(s,myrect.r1,i);
 				}
 				FT_NotifyInsertRow(fillobj,template,
@@ -384,9 +384,9 @@ namespace GudUsing.Fill{
 				Rect myrect = field._rects[my_which_match];
 				int tr1 = myrect.r1 + 1;
 				fillobj.insertRow(tr1, addnlineTotal, s);
-				addnlineByGroup = fillobj.getRowHeight(myrect.r0 , s);
+				height = fillobj.getRowHeight(myrect.r0 , s);
 				for (int i = tr1; i < tr1 + addnlineTotal; i += myrect.rm) {
-				    fillobj.setRowHeight(addnlineByGroup, i, s);
+				    fillobj.setRowHeight(height, i, s);
 				    fillobj.addFormula(s,myrect.r1,i);
 				}
 				FT_NotifyInsertRow(fillobj,template,tr1, addnlineTotal, 
@@ -416,9 +416,9 @@ namespace GudUsing.Fill{
 			Rect myrect = field._rects[my_which_match];
 			int tc1 = myrect.c1 + 1;
 			fillobj.insertCol(tc1, addnlineTotal, s);
-			int addnlineByGroup = fillobj.getColWidth(myrect.c0 , s);
+			int width = fillobj.getColWidth(myrect.c0 , s);
 			for (int i = tc1; i < tc1 + addnlineTotal; i += myrect.cm) 
-				fillobj.setColWidth(addnlineByGroup, i, s);
+				fillobj.setColWidth(width, i, s);
 
 			FT_NotifyInsertCol(fillobj,template,tc1,addnlineTotal, 
 	                          arr_fields, s, field.isInsertByWhole()?0:my_which_match, 
@@ -436,9 +436,9 @@ namespace GudUsing.Fill{
 				if(addnline<=0)return ;
 				int tc1 = myrect.c1 + 1;
 				fillobj.insertCol(tc1, addnline, s);
-				int addnlineByGroup = fillobj.getColWidth(myrect.c0 , s);
+				int width = fillobj.getColWidth(myrect.c0 , s);
 				for (int i = tc1; i < tc1 + addnline; i += myrect.cm) 
-					fillobj.setColWidth(addnlineByGroup, i, s);
+					fillobj.setColWidth(width, i, s);
 			}
 		}
 

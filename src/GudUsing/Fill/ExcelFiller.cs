@@ -172,33 +172,33 @@ namespace GudUsing.Fill{
         private void setColorFont(int c, int r, int s, string idx) {
             ICell cell = this.GetCell(c, r, s);
             if(cell==null)return;
-            ICellStyle oldStyle = this.setColorFontStyle(cell.CellStyle, idx);
-            if (oldStyle != null)
-                cell.CellStyle = oldStyle;
+            ICellStyle newStyle = this.setColorFontStyle(cell.CellStyle, idx);
+            if (newStyle != null)
+                cell.CellStyle = newStyle;
         }
         private void setColorFill(int c, int r, int s, string idx) {
             ICell cell = this.GetCell(c, r, s);
             if (cell == null) return;
-            ICellStyle oldStyle = this.setColorFillStyle(cell.CellStyle, idx);
-            if (oldStyle != null)
-                cell.CellStyle = oldStyle;
+            ICellStyle newStyle = this.setColorFillStyle(cell.CellStyle, idx);
+            if (newStyle != null)
+                cell.CellStyle = newStyle;
         }
         private void setColorFontByRow(int r, int s, string idx) {
             IRow row = this.GetRow(r,s);
             for (int i = 0; i < row.Cells.Count;i++ ) {
                 ICell cell = row.Cells[i];
-                ICellStyle oldStyle = this.setColorFontStyle(cell.CellStyle, idx);
-                if (oldStyle != null)
-                    cell.CellStyle = oldStyle;
+                ICellStyle newStyle = this.setColorFontStyle(cell.CellStyle, idx);
+                if (newStyle != null)
+                    cell.CellStyle = newStyle;
             }
         }
         private void setColorFillByRow(int r, int s, string idx) {
             IRow row = this.GetRow(r,s);
             for (int i = 0; i < row.Cells.Count; i++) {
                 ICell cell = row.Cells[i];
-                ICellStyle oldStyle = this.setColorFillStyle(cell.CellStyle, idx);
-                if (oldStyle != null)
-                    cell.CellStyle = oldStyle;
+                ICellStyle newStyle = this.setColorFillStyle(cell.CellStyle, idx);
+                if (newStyle != null)
+                    cell.CellStyle = newStyle;
             }
         }
 
